@@ -1,0 +1,79 @@
+using UnityEngine;
+
+/// <summary>
+/// The main menu. Each mode button stores GAME_TYPE (0 to 3) for the scene it loads.
+/// </summary>
+public class Scene_Main : MonoBehaviour {
+
+    // Use this for initialization
+    void Start() {
+        string language = PlayerPrefs.GetString("LANGUAGE");
+        Debug.Log("language: " + language);
+
+        Debug.Log("Main MISSION: " + PlayerPrefs.GetInt("MISSION"));
+
+        if (Application.systemLanguage == SystemLanguage.Korean) {
+            PlayerPrefs.SetInt("SYSTEMLANGUAGE", 1);
+        }
+
+        // FIRST_FLAG is reset to 0 just before it is tested, so these defaults are written on
+        // every launch.
+        PlayerPrefs.SetInt("FIRST_FLAG", 0);
+        if (PlayerPrefs.GetInt("FIRST_FLAG") == 0) {
+            PlayerPrefs.SetInt("SELECT_ANIMALS_FOCUS", 1);
+            PlayerPrefs.SetInt("SELECT_ANIMAL_CUR_ATTACK", 18);
+            PlayerPrefs.SetInt("FIRST_FLAG", 1);
+            Debug.Log("First=====================================");
+        }
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+
+    void Button_LifeStory() {
+        gameObject.SendMessage("Move_Scene",
+          "Scene Mission",
+          SendMessageOptions.DontRequireReceiver);
+
+        // GAME_TYPE is written after the scene change is requested; PlayerPrefs writes are
+        // immediate, so the next scene can still read it.
+        PlayerPrefs.SetInt("GAME_TYPE", 0);
+    }
+
+    void Button_Open_Mission() {
+        gameObject.SendMessage("Move_Scene",
+        "Scene Open Mission",
+        SendMessageOptions.DontRequireReceiver);
+
+        PlayerPrefs.SetInt("GAME_TYPE", 1);
+    }
+
+    void Button_Open_Hunt_Animals() {
+        gameObject.SendMessage("Move_Scene",
+        "Scene Open Hunt Animals",
+        SendMessageOptions.DontRequireReceiver);
+
+        PlayerPrefs.SetInt("GAME_TYPE", 2);
+    }
+
+
+    void Button_More() {
+        Application.OpenURL("itms-apps://itunes.com/apps/selvilio");
+    }
+
+    void Button_Apple() {
+        Application.OpenURL("itms-apps://itunes.com/apps/LifeOfWolf2014");
+    }
+
+    void Button_Animals_Status() {
+        gameObject.SendMessage("Move_Scene",
+   "Scene Animals",
+   SendMessageOptions.DontRequireReceiver);
+
+        PlayerPrefs.SetInt("GAME_TYPE", 3);
+    }
+
+
+}

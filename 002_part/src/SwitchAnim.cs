@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SwitchAnim : MonoBehaviour
+{
+	public SwitchAnim()
+	{
+	}
+
+	public virtual void OnMouseDown()
+	{
+		// Any object not named "rightButton" steps backward, so the left button needs no name
+		// check here.
+		if (this.name == "rightButton")
+		{
+			(((AnimationManager)GameObject.Find("CrocodileAnimations").GetComponent(typeof(AnimationManager)))).NextAnim();
+		}
+		else
+		{
+			(((AnimationManager)GameObject.Find("CrocodileAnimations").GetComponent(typeof(AnimationManager)))).PrevAnim();
+		}
+		// These checks run after the step so they read the updated "animer" value; a button can
+		// only hide itself but can re-show the other.
+		if ((((Animator)GameObject.Find("CrocodileAnimations").GetComponent(typeof(Animator)))).GetInteger("animer") < 1 && this.name == "leftButton")
+		{
+			this.guiTexture.enabled = false;
+		}
+		if ((((Animator)GameObject.Find("CrocodileAnimations").GetComponent(typeof(Animator)))).GetInteger("animer") > 0)
+		{
+			GameObject.Find("leftButton").guiTexture.enabled = true;
+		}
+		if ((((Animator)GameObject.Find("CrocodileAnimations").GetComponent(typeof(Animator)))).GetInteger("animer") == 15 && this.name == "rightButton")
+		{
+			this.guiTexture.enabled = false;
+		}
+		if ((((Animator)GameObject.Find("CrocodileAnimations").GetComponent(typeof(Animator)))).GetInteger("animer") < 15)
+		{
+			GameObject.Find("rightButton").guiTexture.enabled = true;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
