@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
+public delegate void Task();   // 主线程上执行的任务
+
 public class Perform : MonoBehaviour
 {
     private static Queue<Task> TaskQueue = new Queue<Task>();   // 任务队列

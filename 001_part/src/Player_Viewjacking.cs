@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Player_Viewjacking : MonoBehaviour {
+public partial class Player_Viewjacking : MonoBehaviour {
 
     int viewjacking_cur;
     UISprite _UISprite;
@@ -65,6 +65,13 @@ public class Player_Viewjacking : MonoBehaviour {
 
         GameObject[] o_animals = GameObject.FindGameObjectsWithTag("EnemyWolf");
         
+        // Cameras on the other wolves are switched off so they do not render alongside the main
+        // camera.
+        for(int i=0;i<o_animals.Length;i++){
+            Camera c= o_animals[i].GetComponentInChildren(typeof(Camera)) as Camera;
+            if(c) c.enabled =false;
+        }
+
         // With no enemy wolves, pressing does nothing.
         if(o_animals.Length > 0)
         {

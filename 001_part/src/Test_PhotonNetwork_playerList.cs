@@ -1,13 +1,5 @@
-using DBDefine;
-using DBManager;
-using LobbyData;
-using ClientServerCommon;
-using OnGUIWindows;
-using CommonTransferDataDefine;
-
 using UnityEngine;
 
-using LitJson;
 
 //=================================================================================
 public class Test_PhotonNetwork_playerList : MonoBehaviour

@@ -26,7 +26,7 @@ public class Attack_Animals_Wild_Wolf_Guardian : MonoBehaviour
 
 	private Transform _transform;
 
-	public _ExtraShaders_Dissolve dissolve;
+	public ExtraShaders_Dissolve dissolve;
 	public bool isControll;
 	
 	public float check_time;

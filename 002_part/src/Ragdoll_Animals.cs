@@ -12,7 +12,7 @@ public class Ragdoll_Animals : MonoBehaviour {
 	private bool destroy_flag;
 	private bool destroy_flag_temp;
 	
-	private _ExtraShaders_Dissolve[] dissolve;
+	private ExtraShaders_Dissolve[] dissolve;
 	
 	
 	private PhotonView _PhotonView;

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Base of every test: a fresh engine world, English UI, and small builders for scene objects.</summary>
+public abstract class World
+{
+    protected World()
+    {
+        Host.Reset();
+        CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
+    }
+
+    /// <summary>A scene object, optionally tagged and under a parent.</summary>
+    protected static GameObject Obj(string name, string tag = null, GameObject parent = null)
+    {
+        var go = new GameObject(name);
+        if (tag != null) go.tag = tag;
+        if (parent != null) go.transform.parent = parent.transform;
+        return go;
+    }
+
+    /// <summary>A child object with a UILabel, as NGUI screens hold them.</summary>
+    protected static UILabel Label(GameObject parent, string name)
+    {
+        return Obj(name, null, parent).AddComponent<UILabel>();
+    }
+
+    /// <summary>The scene's main camera, with a receiver for the messages sent to the camera controller.</summary>
+    protected static Receiver MainCamera()
+    {
+        var cam = Obj("Main Camera", "MainCamera");
+        cam.AddComponent<Camera>();
+        return cam.AddComponent<Receiver>();
+    }
+
+    /// <summary>Builds an object inactive, sets it up as the inspector would, then activates it (Awake runs).</summary>
+    protected static GameObject Build(string name, Action<GameObject> setup, string tag = null)
+    {
+        var go = Obj(name, tag);
+        go.SetActive(false);
+        setup(go);
+        go.SetActive(true);
+        return go;
+    }
+
+    protected static object Call(object target, string method, params object[] args)
+    {
+        try { return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args); }
+        catch (TargetInvocationException e) { throw e.InnerException; }
+    }
+
+    protected static T Field<T>(object target, string field)
+    {
+        for (var t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (f != null) return (T)f.GetValue(target);
+        }
+        throw new MissingFieldException(field);
+    }
+}
+
+/// <summary>The test's own receiver for messages to components outside this commit (camera, player controller, ...).</summary>
+public class Receiver : MonoBehaviour
+{
+    public readonly List<string> Got = new List<string>();
+    void Note(string name, object value = null) { Got.Add(value == null ? name : name + ":" + value); }
+
+    void Move_Scene(string scene) { Note("Move_Scene", scene); }
+    void SetTarget(Transform target) { Note("SetTarget", target.name); }
+    void Set_Camera_Target(Transform target) { Note("Set_Camera_Target", target.name); }
+    void SetDistance(float distance) { Note("SetDistance", distance); }
+    void CharacterHUD_SetOnOff(bool on) { Note("CharacterHUD_SetOnOff", on); }
+    void Set_Mission(int mission) { Note("Set_Mission", mission); }
+    void SetStatus() { Note("SetStatus"); }
+    void Create_Player() { Note("Create_Player"); }
+    void AttackON() { Note("AttackON"); }
+    void JumpOn() { Note("JumpOn"); }
+    void InvisibleOn() { Note("InvisibleOn"); }
+    void PlayHowl() { Note("PlayHowl"); }
+    void Set_HP(float hp) { Note("Set_HP", hp); }
+    void Set_Position_Reset(bool flag) { Note("Set_Position_Reset", flag); }
+    void Hunt(int type) { Note("Hunt", type); }
+    void Net_Show_Hunter(string text) { Note("Net_Show_Hunter", text); }
+    void Set_Tresure(int coins) { Note("Set_Tresure", coins); }
+    void _TriggerExit() { Note("_TriggerExit"); }
+    void Search_Target_Animal2(string name) { Note("Search_Target_Animal2", name); }
+}
