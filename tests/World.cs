@@ -49,6 +49,21 @@ public abstract class World
         return go;
     }
 
+    /// <summary>An animal prefab as its scene would hold it: clips on the Animation, a Rigidbody, a source, a view.</summary>
+    protected static GameObject Animal(string name, params (string clip, float length)[] clips)
+    {
+        var go = Obj(name, "AttackAnimal");
+        go.layer = LayerMask.NameToLayer("Animal");
+        var anim = go.AddComponent<Animation>();
+        foreach (var (clip, length) in clips) anim.AddClip(new AnimationClip { length = length }, clip);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<AudioSource>();
+        go.AddComponent<PhotonView>();
+        return go;
+    }
+
+    protected static AnimationClip Clip(GameObject go, string name) { return go.GetComponent<Animation>().clips.Find(c => c.name == name); }
+
     protected static object Call(object target, string method, params object[] args)
     {
         try { return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args); }
@@ -90,5 +105,6 @@ public class Receiver : MonoBehaviour
     void Net_Show_Hunter(string text) { Note("Net_Show_Hunter", text); }
     void Set_Tresure(int coins) { Note("Set_Tresure", coins); }
     void _TriggerExit() { Note("_TriggerExit"); }
+    void Damage(int damage) { Note("Damage", damage); }
     void Search_Target_Animal2(string name) { Note("Search_Target_Animal2", name); }
 }

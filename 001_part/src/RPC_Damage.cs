@@ -444,7 +444,7 @@ public class RPC_Damage : MonoBehaviour
         Debug.Log("Net_Damage====================== " + damage);
         hunter = _hunter;
         hunter_viewID = _hunter_viewID;
-        gameObject.SendMessage("Damage", damage);
+        gameObject.SendMessage("Damage", (int)damage);
     }
 
     [RPC]

@@ -28,6 +28,7 @@ public class Respawn_Animals : MonoBehaviour {
     public float predator_animals_check_time = 0f;
     public float fantasy_animals_check_time = 0f;
     bool start_flag;
+    bool respawn_flag = true;
 
     void Start() {
         EncryptedPlayerPrefs.keys = new string[]{"KEY_PLACEHOLDER_1", "KEY_PLACEHOLDER_2", "KEY_PLACEHOLDER_3", "KEY_PLACEHOLDER_4", "KEY_PLACEHOLDER_5", "KEY_PLACEHOLDER_6",
@@ -53,6 +54,13 @@ public class Respawn_Animals : MonoBehaviour {
 
     }
 
+    /// <summary>
+    /// Sent by a guardian: false while it lives stops the timers, true at its death lets them go on.
+    /// </summary>
+    public void Set_Respawn_Animals(bool flag) {
+        respawn_flag = flag;
+    }
+
     public void Create_SceneObject() {
         Debug.Log("Respawn_Animals Create_SceneObject");
         start_flag = true;
@@ -69,6 +77,10 @@ public class Respawn_Animals : MonoBehaviour {
         // directly.
         if (!start_flag) {
             Check_Start_Flag();
+            return;
+        }
+
+        if (!respawn_flag) {
             return;
         }
 

@@ -39,6 +39,7 @@ public class Player_Info : MonoBehaviour {
 		
 		// New lists are assigned rather than cleared, so code holding the old lists keeps the
 		// previous snapshot.
+		users_info=new List<GameObject>();
 		player_beauty=new List<GameObject>();
 		player_murderer=new List<GameObject>();
 		player_beauty_controller=new List<ThirdPersonController>();
@@ -59,9 +60,12 @@ public class Player_Info : MonoBehaviour {
 			GameObject[] players = GameObject.FindGameObjectsWithTag(tag_name);
 			
 			foreach(GameObject p in players){
-				// Ragdolls are left out of both lists.
+				// Ragdolls are left out of every list.
 				if(p.layer == LayerMask.NameToLayer("Ragdoll")) continue;
 				if(p.layer == LayerMask.NameToLayer("Ragdoll_No_Eat")) continue;
+				
+				// Every other player found is one the animal AIs may hunt.
+				if(!users_info.Contains(p)) users_info.Add(p);
 				
 				if(p.layer == LayerMask.NameToLayer("Beauty")){
 					// The Contains check keeps each object once across the three tag scans.

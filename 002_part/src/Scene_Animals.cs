@@ -68,6 +68,7 @@ public class Scene_Animals : MonoBehaviour
 
 	public virtual void Button_Buy()
 	{
+		Unibiller.initiatePurchase(items[select_animal_cur - 3]);
 	}
 
 	public virtual void Button_Restore()

@@ -51,7 +51,7 @@ public class UIFollowTarget : MonoBehaviour
 /// <summary>Root of the HUD: the object that holds it sets HUDRoot.go when it wakes.</summary>
 public class HUDRoot : MonoBehaviour
 {
-    public static GameObject go;
+    public static new GameObject go;
     void Awake() { go = gameObject; }
 }
 

@@ -312,7 +312,7 @@ namespace UnityEngine
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool stub = type.Assembly == typeof(Object).Assembly;
-                    bool serialized = (field.IsPublic || stub || field.IsDefined(typeof(SerializeField), false)) && !field.IsNotSerialized;
+                    bool serialized = (field.IsPublic || stub || field.IsDefined(typeof(SerializeField), false)) && (field.Attributes & FieldAttributes.NotSerialized) == 0;
                     if (serialized) field.SetValue(to, Remap(field.GetValue(from), map));
                 }
         }
