@@ -96,6 +96,8 @@ public class Receiver : MonoBehaviour
     void SetStatus() { Note("SetStatus"); }
     void Create_Player() { Note("Create_Player"); }
     void AttackON() { Note("AttackON"); }
+    void AttackOFF() { Note("AttackOFF"); }
+    void Crouch_OFF() { Note("Crouch_OFF"); }
     void JumpOn() { Note("JumpOn"); }
     void InvisibleOn() { Note("InvisibleOn"); }
     void PlayHowl() { Note("PlayHowl"); }
