@@ -276,8 +276,11 @@ namespace UnityEngine
         internal static MethodInfo Find(Type type, string name, object value)
         {
             for (var t = type; t != null && t != typeof(Object); t = t.BaseType)
-                foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && Fits(m.GetParameters(), value)) return m;
+            {
+                var methods = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(m => m.Name == name && Fits(m.GetParameters(), value)).ToList();
+                if (methods.Count > 0) return methods.OrderByDescending(m => m.GetParameters().Length).First();
+            }
             return null;
         }
 
