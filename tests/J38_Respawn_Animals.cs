@@ -63,4 +63,24 @@ public class J38_Respawn_Animals : World
         Call(copy, "OnPhotonSerializeView", new PhotonStream(false, writer.ToArray()), null);
         Assert.Equal(spawner.fantasy_animals_check_time, copy.fantasy_animals_check_time);
     }
+
+    [Fact]
+    public void Guardian_maps_count_guardians_by_name_and_lava_brings_one_cerberus()
+    {
+        Application.loadedLevelName = "WolfOnline_Map_Lava";
+        Host.Register("CERBERUS", Host.Prefab("CERBERUS"));
+        var spawner = Spawner();
+        Host.Step(1, 41);
+        Assert.Single(GameObject.FindGameObjectsWithTag("Fantasy_AttackAnimal"));
+        Assert.NotNull(GameObject.Find("CERBERUS(Clone)"));
+
+        Application.loadedLevelName = "WolfOnline_Map_Mountain_Guardian";
+        spawner.fantasy_animals = new[] { "Mountain Wolf Guardian" };
+        Host.Register("Mountain Wolf Guardian", Host.Prefab("Mountain Wolf Guardian"));
+        Host.Step(1, 20);
+        Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType(typeof(Transform)), t => t.name == "Mountain Wolf Guardian(Clone)").Length);
+        Assert.Equal(1, spawner.Get_Count_Fantasy_Animals());
+        Application.loadedLevelName = "WolfOnline_Map_Wild_Guardian";
+        Assert.Equal(0, spawner.Get_Count_Fantasy_Animals());
+    }
 }
