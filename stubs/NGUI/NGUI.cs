@@ -18,10 +18,7 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget { }
 
-public class UISlider : UIWidget
-{
-    public float value;
-}
+public class UISlider : UIWidget { }
 
 public class UIToggle : UIWidget
 {
@@ -40,7 +37,7 @@ public class TweenScale : UITweener { }
 
 public class TweenTransform : UITweener
 {
-    public Transform from, to;
+    public Transform to;
 }
 
 public class UIFollowTarget : MonoBehaviour

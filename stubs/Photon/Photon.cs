@@ -46,7 +46,6 @@ public class PhotonStream
         data = incomingData == null ? new List<object>() : incomingData.ToList();
     }
 
-    public bool isReading { get { return !isWriting; } }
     public void SendNext(object obj) { data.Add(obj); }
     public object ReceiveNext() { return data[readIndex++]; }
     public object[] ToArray() { return data.ToArray(); }

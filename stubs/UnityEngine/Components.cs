@@ -35,7 +35,7 @@ namespace UnityEngine
         internal bool playing;
     }
 
-    /// <summary>Holds clips; Play/CrossFade start a state that is not playing from 0; the host advances it.</summary>
+    /// <summary>Holds clips; CrossFade starts a state that is not playing from 0; the host advances it.</summary>
     public class Animation : Behaviour
     {
         public List<AnimationClip> clips = new List<AnimationClip>();
@@ -57,16 +57,12 @@ namespace UnityEngine
 
         public AnimationState this[string name] { get { return States.TryGetValue(name, out var s) ? s : null; } }
 
-        public bool Play(string name) { return CrossFadeTo(name); }
-        public void CrossFade(string name) { CrossFadeTo(name); }
-
-        bool CrossFadeTo(string name)
+        public void CrossFade(string name)
         {
             var state = this[name];
-            if (state == null) return false;
+            if (state == null) return;
             foreach (var other in States.Values.Where(s => s != state)) other.playing = false;
             if (!state.playing) { state.time = 0; state.playing = true; }
-            return true;
         }
 
         public bool IsPlaying(string name) { var s = this[name]; return s != null && s.playing; }

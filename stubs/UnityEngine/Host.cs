@@ -18,7 +18,6 @@ namespace UnityEngine
         internal string name;
         internal float resumeAt;
         internal int startedFrame;
-        internal Coroutine waitFor;
         internal bool done;
     }
 
@@ -62,12 +61,6 @@ namespace UnityEngine
             foreach (var t in go.transform.Tree()) { t.gameObject.isAsset = true; scene.Remove(t.gameObject); }
         }
 
-        internal static void MakeScene(GameObject go)
-        {
-            foreach (var t in go.transform.Tree()) { t.gameObject.isAsset = false; scene.Add(t.gameObject); }
-            Cloner.Awake(go);
-        }
-
         /// <summary>What Resources.Load(path) returns from now on.</summary>
         public static void Register(string path, Object asset)
         {
@@ -81,7 +74,7 @@ namespace UnityEngine
             string last = path.Substring(path.LastIndexOf('/') + 1);
             Object blank;
             if (type == typeof(Object) || type == typeof(GameObject)) blank = Prefab(last);
-            else { blank = (Object)Activator.CreateInstance(type == typeof(Texture) ? typeof(Texture2D) : type, true); blank.name = last; }
+            else { blank = (Object)Activator.CreateInstance(type, true); blank.name = last; }
             resources[path] = blank;
             return blank;
         }
@@ -94,7 +87,7 @@ namespace UnityEngine
         public static void TriggerEnter(GameObject go, Collider other) { go.SendMessage("OnTriggerEnter", other, SendMessageOptions.DontRequireReceiver); }
 
         /// <summary>Runs an action once this many scaled seconds have passed (checked at the end of a frame).</summary>
-        public static void After(float seconds, Action action) { timers.Add(new KeyValuePair<float, Action>(Time.time + seconds, action)); }
+        internal static void After(float seconds, Action action) { timers.Add(new KeyValuePair<float, Action>(Time.time + seconds, action)); }
 
         static void SendToAll(string method, object value)
         {
@@ -205,17 +198,15 @@ namespace UnityEngine
         {
             if (c.done) return;
             if (c.owner == null || !c.owner.gameObject.activeInHierarchy) { c.done = true; coroutines.Remove(c); return; }
-            if (c.startedFrame == Time.frameCount || Time.time < c.resumeAt || (c.waitFor != null && !c.waitFor.done)) return;
+            if (c.startedFrame == Time.frameCount || Time.time < c.resumeAt) return;
             Advance(c);
         }
 
         static void Advance(Coroutine c)
         {
-            c.waitFor = null;
             c.resumeAt = float.NegativeInfinity;
             if (!c.routine.MoveNext()) { c.done = true; coroutines.Remove(c); return; }
             if (c.routine.Current is WaitForSeconds wait) c.resumeAt = Time.time + wait.seconds;
-            else if (c.routine.Current is Coroutine inner) c.waitFor = inner;
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)
@@ -300,13 +291,6 @@ namespace UnityEngine
         {
             try
             {
-                if (args != null)
-                {
-                    var ps = method.GetParameters();
-                    for (int i = 0; i < args.Length; i++)
-                        if (args[i] != null && ps[i].ParameterType.IsPrimitive && !ps[i].ParameterType.IsInstanceOfType(args[i]))
-                            args[i] = Convert.ChangeType(args[i], ps[i].ParameterType);
-                }
                 return method.Invoke(target, args);
             }
             catch (TargetInvocationException e)

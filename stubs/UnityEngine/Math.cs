@@ -17,16 +17,13 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-        public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-        public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
@@ -37,7 +34,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-        public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
         public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
         public override bool Equals(object o) { return o is Vector3 v && this == v; }
@@ -135,7 +131,5 @@ namespace UnityEngine
 
         /// <summary>Int range: the maximum is excluded.</summary>
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
-        public static float value { get { return (float)generator.NextDouble(); } }
     }
 }

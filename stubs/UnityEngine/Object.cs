@@ -132,16 +132,10 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
         public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren(typeof(T)).Cast<T>().ToArray(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect(typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public Component[] GetComponentsInChildren(Type type) { return Collect(type, false).ToArray(); }
-
-        List<Component> Collect(Type type, bool includeInactive)
+        public Component[] GetComponentsInChildren(Type type)
         {
-            var list = new List<Component>();
-            foreach (var t in transform.Tree())
-                if (includeInactive || t.gameObject.activeInHierarchy)
-                    list.AddRange(t.gameObject.components.Where(c => type.IsInstanceOfType(c) && !c.destroyed));
-            return list;
+            return transform.Tree().Where(t => t.gameObject.activeInHierarchy)
+                .SelectMany(t => t.gameObject.components.Where(c => type.IsInstanceOfType(c) && !c.destroyed)).ToArray();
         }
 
         public void SendMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, Messages.NoValue, options); }
@@ -219,7 +213,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
-        public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
     }
 
     public class Transform : Component, IEnumerable
@@ -239,13 +232,11 @@ namespace UnityEngine
                 parentTransform = value;
                 value?.children.Add(this);
                 if (value != null && value.gameObject.isAsset) Host.MakeAsset(gameObject);
-                else if (value != null && !value.gameObject.isAsset && gameObject.isAsset) Host.MakeScene(gameObject);
             }
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         internal IEnumerable<Transform> Tree()

@@ -25,7 +25,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteAll() { values.Clear(); }
     }
 
@@ -174,7 +173,7 @@ namespace UnityEngine
     public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
     public enum AnimationCullingType { AlwaysAnimate, BasedOnRenderers }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+    public enum KeyCode { Return = 13, Escape = 27, Menu = 319 }
 
     public enum SystemLanguage
     {
