@@ -187,7 +187,7 @@ namespace UnityEngine
 
         internal static void StopCoroutines(MonoBehaviour owner, string name)
         {
-            foreach (var c in coroutines.Where(c => c.owner == owner && (name == null || c.name == name)).ToList())
+            foreach (var c in coroutines.Where(c => c.owner == owner && c.name == name).ToList())
             {
                 c.done = true;
                 coroutines.Remove(c);
