@@ -3,13 +3,9 @@ using Xunit;
 
 public class J11_Murderer_Online_Characters : World
 {
-    [Fact]
-    public void Browse_lock_buy_or_point_notice_and_next_by_game_mode()
+    /// <summary>The character screen as its scene holds it; the victim buttons share one parent.</summary>
+    public static Murderer_Online_Characters Screen()
     {
-        var camera = MainCamera();
-        var notice = Host.Prefab("Popup_Notice_Point");
-        notice.tag = "Popup_Notice_Point";
-        Host.Register("Popup_Notice_Point", notice);
         var c = Obj("Characters").AddComponent<Murderer_Online_Characters>();
         c.characters = new[] { Obj("Murderers"), Obj("Murderees") };
         c.camera_target_Murderers = new[] { Obj("Female").transform, Obj("Butcher").transform, Obj("Girl").transform };
@@ -19,7 +15,19 @@ public class J11_Murderer_Online_Characters : World
         c.label_player_point = Obj("Points").AddComponent<UILabel>();
         c.button_next = Obj("Next"); c.button_lock = Obj("Lock"); c.button_buy = Obj("Buy");
         c.button_murderer = new[] { Obj("M On"), Obj("M Off") };
-        c.button_murderee = new[] { Obj("V On"), Obj("V Off") };
+        var victims = Obj("Victim Buttons");
+        c.button_murderee = new[] { Obj("V On", null, victims), Obj("V Off", null, victims) };
+        return c;
+    }
+
+    [Fact]
+    public void Browse_lock_buy_or_point_notice_and_next_by_game_mode()
+    {
+        var camera = MainCamera();
+        var notice = Host.Prefab("Popup_Notice_Point");
+        notice.tag = "Popup_Notice_Point";
+        Host.Register("Popup_Notice_Point", notice);
+        var c = Screen();
         PlayerPrefs.SetFloat("MURDERER_ONLINE_PLAYER_POINT", 100);
         Host.Step();
         Assert.True(c.button_next.activeSelf);

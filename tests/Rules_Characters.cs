@@ -11,15 +11,8 @@ public class Rules_Characters : World
         PlayerPrefs.SetInt("MURDER_ONLINE_GAME_MODE", 1);
         PlayerPrefs.SetInt("MURDERER_ONLINE_CHARACTERS_MODE", 1);
         PlayerPrefs.SetInt("MURDERER_ONLINE_CHARACTERS_MODE_0_CUR", 2);
-        var c = Obj("Characters").AddComponent<Murderer_Online_Characters>();
-        c.characters = new[] { Obj("Murderers"), Obj("Murderees") };
-        c.camera_target_Murderers = new[] { Obj("Female").transform, Obj("Butcher").transform, Obj("Girl").transform };
-        c.murderer_need_ponts = new float[] { 0, 300, 900 };
-        c.label_need_point = Obj("Need").AddComponent<UILabel>();
-        c.button_next = Obj("Next"); c.button_lock = Obj("Lock"); c.button_buy = Obj("Buy");
-        c.button_murderer = new[] { Obj("M On"), Obj("M Off") };
-        var victims = Obj("Victim Buttons");
-        c.button_murderee = new[] { Obj("V On", null, victims), Obj("V Off", null, victims) };
+        var c = J11_Murderer_Online_Characters.Screen();
+        var victims = c.button_murderee[0].transform.parent.gameObject;
         Host.Step();
         Assert.False(victims.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("MURDERER_ONLINE_CHARACTERS_MODE"));
