@@ -8,7 +8,6 @@ public class J01_Scene_Main : World
     public void Start_writes_defaults_and_mode_buttons_store_the_game_type()
     {
         CultureInfo.CurrentUICulture = new CultureInfo("ko-KR");
-        PlayerPrefs.SetInt("FIRST_FLAG", 1);
         var main = Obj("Scene Main");
         var moves = main.AddComponent<Receiver>();
         main.AddComponent<Scene_Main>();
@@ -16,6 +15,14 @@ public class J01_Scene_Main : World
         Assert.Equal(1, PlayerPrefs.GetInt("SELECT_ANIMALS_FOCUS"));
         Assert.Equal(18, PlayerPrefs.GetInt("SELECT_ANIMAL_CUR_ATTACK"));
         Assert.Equal(1, PlayerPrefs.GetInt("SYSTEMLANGUAGE"));
+
+        // a later launch keeps what the user picked
+        PlayerPrefs.SetInt("SELECT_ANIMALS_FOCUS", 0);
+        PlayerPrefs.SetInt("SELECT_ANIMAL_CUR_ATTACK", 7);
+        Obj("Scene Main").AddComponent<Scene_Main>();
+        Host.Step();
+        Assert.Equal(0, PlayerPrefs.GetInt("SELECT_ANIMALS_FOCUS"));
+        Assert.Equal(7, PlayerPrefs.GetInt("SELECT_ANIMAL_CUR_ATTACK"));
 
         string[] buttons = { "Button_LifeStory", "Button_Open_Mission", "Button_Open_Hunt_Animals", "Button_Animals_Status" };
         string[] scenes = { "Scene Mission", "Scene Open Mission", "Scene Open Hunt Animals", "Scene Animals" };

@@ -35,7 +35,9 @@ public class J09_Murderer_Online_Main : World
         Host.Step(0.1f, 10);
         Assert.Empty(camera.Got);
         Host.Step(0.1f, 10);
-        Assert.Equal("Move_Scene:Murderer Online Mode", camera.Got[0]);
+        Assert.Equal("Move_Scene:Murderer Online Mode", Assert.Single(camera.Got));
+        Host.Step(0.1f, 10);
+        Assert.Single(camera.Got);
         Assert.DoesNotContain("Move_Scene:Murderer Online Option", camera.Got);
 
         main.Button_SNS();

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -27,8 +26,10 @@ public class J27_Scene_Game_Tutorial : World
         PlayerPrefs.SetInt("LANGUAGE", 1);
         var game = Tutorial();
         Host.Step();
-        typeof(Scene_Game).GetField("tutorial_step", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(game, 2);   // the earlier steps are driven from outside this commit
-
+        game.SendMessage("Enabled_Attack");
+        Assert.Equal(-1, Step(game));   // not before the zoom step
+        game.SendMessage("Enabled_Texture_Zoom", true);
+        Assert.Equal(2, Step(game));
         game.SendMessage("Enabled_Attack");
         Assert.Equal(3, Step(game));
         Assert.Equal("EAT!", game.tutorial_label[10].GetComponent<UILabel>().text);

@@ -27,6 +27,8 @@ public class J34_RPC_Damage_Points : World
         Assert.Equal(1, PlayerPrefs.GetInt("PLAYER_GRADE"));
         Assert.Equal("500", label.text);
         Assert.Equal(3, HUDRoot.go.transform.childCount);   // three point labels
+        guardian.SendMessage("Send_Wild_Guardian_Death_Info");   // 10 left + 130, short of the next level
+        Assert.Equal(140, PlayerPrefs.GetFloat("PLAYER_EX"));
 
         player.SendMessage("Net_Show_Hunter", "Find a treasure chest!");
         Assert.Equal(1, HUDRoot_Popup.go.transform.childCount);

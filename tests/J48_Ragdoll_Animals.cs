@@ -17,6 +17,8 @@ public class J48_Ragdoll_Animals : World
     public void Owner_carcass_becomes_the_Player_offers_respawn_is_held_by_a_hunter_and_syncs()
     {
         Obj("Popup Root").AddComponent<HUDRoot_Popup>();
+        Obj("Popup Map", "Popup_Map");
+        var camera = MainCamera();
         var hunter = Obj("Hunter");
         var hinge = Obj("Jaw", null, hunter).AddComponent<HingeJoint>();
         hunter.AddComponent<PhotonView>();
@@ -25,6 +27,7 @@ public class J48_Ragdoll_Animals : World
         Host.Step();
         Assert.Equal("Player", mine.tag);
         Assert.True(mine.audio.isPlaying);
+        Assert.Equal("CharacterHUD_SetOnOff:False", camera.Got[0]);   // HUD off while a popup is open
         Host.Step(1, 5);
         Assert.Equal(1, HUDRoot_Popup.go.transform.childCount);   // the respawn popup
 

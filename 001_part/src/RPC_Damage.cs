@@ -369,6 +369,7 @@ public class RPC_Damage : MonoBehaviour
         Debug.Log("_player_ex: " + _player_ex);
 
         EncryptedPlayerPrefs.SetFloat("MURDERER_ONLINE_PLAYER_POINT", _player_point);
+        EncryptedPlayerPrefs.SetFloat("PLAYER_EX", _player_ex);
 
         GameObject player = GameObject.FindWithTag("Player");
 

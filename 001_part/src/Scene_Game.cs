@@ -303,6 +303,9 @@ public class Scene_Game : MonoBehaviour {
     void Enabled_Texture_Zoom(bool flag) {
         texture_Zoom.enabled = flag;
         Set_Texture_Color(texture_Zoom, 0.2f);
+        if (flag) {
+            tutorial_step = 2;
+        }
     }
 
     void Enabled_Attack() {

@@ -16,9 +16,6 @@ public class Scene_Main : MonoBehaviour {
             PlayerPrefs.SetInt("SYSTEMLANGUAGE", 1);
         }
 
-        // FIRST_FLAG is reset to 0 just before it is tested, so these defaults are written on
-        // every launch.
-        PlayerPrefs.SetInt("FIRST_FLAG", 0);
         if (PlayerPrefs.GetInt("FIRST_FLAG") == 0) {
             PlayerPrefs.SetInt("SELECT_ANIMALS_FOCUS", 1);
             PlayerPrefs.SetInt("SELECT_ANIMAL_CUR_ATTACK", 18);

@@ -48,7 +48,7 @@ public class Murderer_Online_Main : MonoBehaviour
 		// rotation.y is a quaternion component, not degrees. For a pure turn about up, 0.3 is
 		// about 35 degrees.
 		if (!(door.transform.rotation.y > 0.3f)) {
-			door_flag = true;
+			door_flag = false;
 			Camera.mainCamera.SendMessage("Move_Scene","Murderer Online Mode",SendMessageOptions.DontRequireReceiver);
 		}
 	}

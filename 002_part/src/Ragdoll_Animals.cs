@@ -50,7 +50,7 @@ public class Ragdoll_Animals : MonoBehaviour {
 			
 			
 			if(Check_Popup())
-				Camera.mainCamera.SendMessage("CharacterHUD_OnOff",false,SendMessageOptions.DontRequireReceiver);
+				Camera.mainCamera.SendMessage("CharacterHUD_SetOnOff",false,SendMessageOptions.DontRequireReceiver);
 			
 			
 			

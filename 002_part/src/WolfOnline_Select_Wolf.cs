@@ -122,7 +122,7 @@ public class WolfOnline_Select_Wolf : MonoBehaviour {
 	public virtual void Set_Select_Wolf(){
 		// The coat is kept per breed under "WOLF_SELECTE_" plus the breed number, and the stored
 		// value indexes Sprite_Select_Focus, so it must be below that array's length.
-		int cur_cloth=EncryptedPlayerPrefs.GetInt("WOLF_SELECTE_"+PlayerPrefs.GetInt("WOLF_BLOOD"));
+		int cur_cloth=EncryptedPlayerPrefs.GetInt("WOLF_SELECTE_"+EncryptedPlayerPrefs.GetInt("WOLF_BLOOD"));
 		
 		// Clearing every focus before enabling one leaves exactly one visible.
 		for(int i=0;i<Sprite_Select_Focus.Length;i++)
