@@ -26,6 +26,8 @@ public class J08_Scene_Network_Option : World
         Assert.Equal("Connection Total User: 0", option.label.text);
 
         option.Button_EU();
+        Host.Step();   // the connect waits for the disconnect to complete
+        Assert.True(PhotonNetwork.connected);
         Assert.Equal(1, PlayerPrefs.GetInt("MASTER_SERVER"));
         Assert.Equal("app-eu.exitgamescloud.com:5055", PhotonNetwork.ServerAddress);
         option.popupList.value = "French";

@@ -43,5 +43,12 @@ public class J46_Ragdoll_Animal : World
         Assert.Equal(1, ai.GetComponent<AIBehaviors>().playerChecks);
         Host.Step();
         Assert.True(eaten == null);
+
+        var own = Body(false);   // on the player itself: removed, not run
+        own.tag = "Player";
+        var spine = own.GetComponentInChildren<Rigidbody>();
+        Host.Step();
+        Assert.Null(spine.transform.parent.GetComponent<AudioSource>());
+        Assert.Equal(Vector3.zero, spine.velocity);
     }
 }

@@ -16,9 +16,9 @@ public class Open_Mission : MonoBehaviour {
         open_mission = PlayerPrefs.GetInt ("OPEN_MISSION");
         open_mission_max = PlayerPrefs.GetInt ("MISSION");
 
-        // A stored value of zero or below, or one above the unlocked maximum, falls back to the
+        // A stored value below zero, or one above the unlocked maximum, falls back to the
         // highest unlocked mission.
-        if (open_mission <= 0 || open_mission > open_mission_max)
+        if (open_mission < 0 || open_mission > open_mission_max)
             open_mission = open_mission_max;
         
         SendMessage ("Set_Mission", open_mission, SendMessageOptions.DontRequireReceiver);

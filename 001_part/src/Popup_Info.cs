@@ -191,7 +191,7 @@ public class Popup_Info : MonoBehaviour {
 				notice_text = "Você não tem pontos suficientes. Gostaria de ir para a tela de comprar pontos?";
 			} else if(Application.systemLanguage == SystemLanguage.Turkish) {
 				notice_text = "Puanınız eksik, puan satın almaya geçmek ister misiniz?";
-			} else if((Application.systemLanguage == SystemLanguage.Taiwanese)
+			} else if((Application.systemLanguage == SystemLanguage.ChineseTraditional)
 				|| (Application.systemLanguage == SystemLanguage.Chinese)) {
 				notice_text = "啊!點數不夠了，要不要花錢買一些呢？";
 			} else {

@@ -77,7 +77,7 @@ public class Popup_Network : MonoBehaviour
 		{
 			label.SetText("Ağ bağlantısı kesildi. Yeniden bağlanmak ister misiniz?");
 		}
-		else if ((Application.systemLanguage == SystemLanguage.Taiwanese) || (Application.systemLanguage == SystemLanguage.Chinese))
+		else if ((Application.systemLanguage == SystemLanguage.ChineseTraditional) || (Application.systemLanguage == SystemLanguage.Chinese))
 		{
 			label.SetText("失去網路訊號，你希望重新連線嗎?");
 		}

@@ -51,7 +51,7 @@ public class Popup_Notice_Point : MonoBehaviour
 		{
 			label.SetText("Puanınız eksik, puan satın almaya geçmek ister misiniz?");
 		}
-		else if ((Application.systemLanguage == SystemLanguage.Taiwanese) || (Application.systemLanguage == SystemLanguage.Chinese))
+		else if ((Application.systemLanguage == SystemLanguage.ChineseTraditional) || (Application.systemLanguage == SystemLanguage.Chinese))
 		{
 			label.SetText("啊!點數不夠了，要不要花錢買一些呢？");
 		}

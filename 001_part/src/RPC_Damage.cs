@@ -227,6 +227,10 @@ public class RPC_Damage : MonoBehaviour
         {
             Debug.Log("Last_Damage================================" + hunter_viewID);
             PhotonView photonView_hunter = PhotonView.Find(hunter_viewID);
+            if (photonView_hunter == null)
+            {
+                return;
+            }
             Debug.Log("hunter_PhotonView: " + photonView_hunter.gameObject.tag);
             photonView_hunter.RPC("Net_Last_Damage_Hunter", hunter, exp, point, gameObject.tag, gameObject.layer);
             Camera.mainCamera.SendMessage("Set_Camera_Target", photonView_hunter.gameObject.transform, SendMessageOptions.DontRequireReceiver);

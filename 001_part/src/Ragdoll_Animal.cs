@@ -25,6 +25,7 @@ public class Ragdoll_Animal : MonoBehaviour {
         if (tag == "Player")
         {
             Destroy(this);
+            return;
         }
 
         time_destroy_start = Time.time;

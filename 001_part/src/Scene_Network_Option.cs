@@ -14,6 +14,7 @@ public class Scene_Network_Option : MonoBehaviour {
     public string appID = "YOUR_PHOTON_APP_ID";
     private string appVersion = "1.0";
     int port = 5055;
+    bool reconnect_flag;
 
     void Awake()
     {
@@ -68,8 +69,15 @@ public class Scene_Network_Option : MonoBehaviour {
     void ReConnection_Server() {
         PhotonNetwork.Disconnect();
         // Reconnects using the address saved just before, so each region button must write the
-        // address before calling this.
-        PhotonNetwork.ConnectToMaster(PlayerPrefs.GetString("MASTER_SERVER_ADDRESS"), port, appID, appVersion);
+        // address before calling this. While the client is still disconnecting the connect is
+        // refused, and it is made again once the disconnect completes.
+        reconnect_flag = !PhotonNetwork.ConnectToMaster(PlayerPrefs.GetString("MASTER_SERVER_ADDRESS"), port, appID, appVersion);
+    }
+
+    void OnDisconnectedFromPhoton() {
+        if (reconnect_flag) {
+            ReConnection_Server();
+        }
     }
 
     public void Button_US() {

@@ -1,6 +1,7 @@
 // Stand-in for the Photon PUN networking library, written from this project's callers: a one-player room
-// on this machine with no network. The client starts connected, joined and master; Disconnect leaves;
-// ConnectToMaster records the address and joins the local room again. RPCs run the [RPC] methods on the
+// on this machine with no network. The client starts connected, joined and master; Disconnect leaves,
+// and the client stays disconnecting until the frame ends, then OnDisconnectedFromPhoton is sent;
+// ConnectToMaster is refused while disconnecting, else records the address and joins the local room again. RPCs run the [RPC] methods on the
 // view's object when the target includes this client. Nothing calls OnPhotonSerializeView (there is no
 // other client): a PhotonStream only queues the values written to it.
 using System;
@@ -53,7 +54,7 @@ public class PhotonStream
 
 public static class PhotonNetwork
 {
-    static bool joined = true;
+    static bool joined = true, disconnecting;
 
     public static PhotonPlayer player = new PhotonPlayer(true, 1, "");
     public static string ServerAddress = "";
@@ -61,6 +62,7 @@ public static class PhotonNetwork
     internal static void Reset()
     {
         joined = true;
+        disconnecting = false;
         ServerAddress = "";
         player = new PhotonPlayer(true, 1, "");
         PhotonView.views.Clear();
@@ -68,16 +70,24 @@ public static class PhotonNetwork
 
     public static bool connected { get { return joined; } }
     public static bool connecting { get { return false; } }
-    public static ConnectionState connectionState { get { return joined ? ConnectionState.Connected : ConnectionState.Disconnected; } }
+    public static ConnectionState connectionState { get { return joined ? ConnectionState.Connected : disconnecting ? ConnectionState.Disconnecting : ConnectionState.Disconnected; } }
     public static PeerState connectionStateDetailed { get { return joined ? PeerState.Joined : PeerState.Disconnected; } }
     public static bool isMasterClient { get { return joined; } }
     public static PhotonPlayer masterClient { get { return joined ? player : null; } }
     public static PhotonPlayer[] playerList { get { return joined ? new[] { player } : new PhotonPlayer[0]; } }
 
-    public static void Disconnect() { Debug.Log("PhotonNetwork.Disconnect"); joined = false; }
+    public static void Disconnect()
+    {
+        Debug.Log("PhotonNetwork.Disconnect");
+        if (!joined) return;
+        joined = false;
+        disconnecting = true;
+        Host.After(0, () => { disconnecting = false; Host.SendToAll("OnDisconnectedFromPhoton", Messages.NoValue); });
+    }
 
     public static bool ConnectToMaster(string masterServerAddress, int port, string appID, string gameVersion)
     {
+        if (disconnecting) { Debug.Log("ConnectToMaster refused: still disconnecting"); return false; }
         ServerAddress = masterServerAddress + ":" + port;
         joined = true;
         return true;

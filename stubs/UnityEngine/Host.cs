@@ -89,7 +89,7 @@ namespace UnityEngine
         /// <summary>Runs an action once this many scaled seconds have passed (checked at the end of a frame).</summary>
         internal static void After(float seconds, Action action) { timers.Add(new KeyValuePair<float, Action>(Time.time + seconds, action)); }
 
-        static void SendToAll(string method, object value)
+        internal static void SendToAll(string method, object value)
         {
             foreach (var go in SceneObjects().Where(g => g.activeInHierarchy))
                 Messages.Send(go, method, value, SendMessageOptions.DontRequireReceiver);
