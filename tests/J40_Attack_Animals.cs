@@ -45,5 +45,16 @@ public class J40_Attack_Animals : World
         Host.Step();
         Assert.NotNull(GameObject.Find("Deer Ragdoll(Clone)"));
         Assert.True(go == null);
+
+        var bear = Animal("Bear");   // a sweep hits only the players inside its arc
+        bear.AddComponent<Attack_Animals>().multiple_Attack = true;
+        bear.AddComponent<RPC_Damage>().damage = 4;
+        Host.Step();
+        bear.transform.position = Vector3.zero;
+        var front = Prey("Front", new Vector3(0, 0, 0.5f));
+        var behind = Prey("Behind", new Vector3(0, 0, -0.5f));
+        Strike(bear.GetComponent<Attack_Animals>(), front.transform);
+        Assert.Equal(new[] { "Damage:4" }, front.Got);
+        Assert.Empty(behind.Got);
     }
 }

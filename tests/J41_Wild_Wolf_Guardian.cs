@@ -37,8 +37,9 @@ public class J41_Wild_Wolf_Guardian : World
         Assert.True(g == null);
 
         PlayerPrefs.SetInt("WOLF_BLOOD", 2);   // the player's own breed: no popup
+        PlayerPrefs.SetInt("WILD_WOLF_GUARDIAN_HP", 0);
         var own = Guardian();
-        Host.Step();
+        Weak_Guardian(own, null);
         own.health = 1;
         own.Damage(5);
         Host.Step();

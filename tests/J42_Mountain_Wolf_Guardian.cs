@@ -32,5 +32,8 @@ public class J42_Mountain_Wolf_Guardian : World
         Host.Step(1, 3);
         Assert.True(Guardians.Spawning(spawner));
         Assert.True(g == null);
+
+        PlayerPrefs.SetInt("MOUNTAIN_WOLF_GUARDIAN_HP", 0);
+        Weak_Guardian(Guardians.Build<Attack_Animals_Mountain_Wolf_Guardian>(Obj("Mountain Wolf Guardian(Clone)")), "Chase_Target", 45);
     }
 }

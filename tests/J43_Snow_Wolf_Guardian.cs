@@ -32,5 +32,8 @@ public class J43_Snow_Wolf_Guardian : World
         Host.Step(1, 9);
         Assert.True(Guardians.Spawning(spawner));
         Assert.True(g == null);
+
+        PlayerPrefs.SetInt("SNOW_WOLF_GUARDIAN_HP", 0);
+        Weak_Guardian(Guardians.Build<Attack_Animals_Snow_Wolf_Guardian>(Obj("Snow Guardian(Clone)")), "Attack_Normal", 45);
     }
 }

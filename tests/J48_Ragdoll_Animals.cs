@@ -24,7 +24,10 @@ public class J48_Ragdoll_Animals : World
         hunter.AddComponent<PhotonView>();
         var mine = Carcass(PhotonNetwork.player.ID);
         mine.destroy_time = 30;
+        var skin = Obj("Skin", null, mine.gameObject).AddComponent<ExtraShaders_Dissolve>();
         Host.Step();
+        mine.Set_ExtraShaders_Dissolve(false);
+        Assert.False(skin.enabled);
         Assert.Equal("Player", mine.tag);
         Assert.True(mine.audio.isPlaying);
         Assert.Equal("CharacterHUD_SetOnOff:False", camera.Got[0]);   // HUD off while a popup is open

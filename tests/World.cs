@@ -62,6 +62,50 @@ public abstract class World
         return go;
     }
 
+    /// <summary>A player that takes hits (view, RPC_Damage, receiver) at a point, in the players' list.</summary>
+    protected static Receiver Prey(string name, Vector3 at)
+    {
+        var go = Obj(name);
+        go.transform.position = at;
+        go.AddComponent<PhotonView>();
+        go.AddComponent<RPC_Damage>();
+        Player_Info.users_info.Add(go);
+        return go.AddComponent<Receiver>();
+    }
+
+    /// <summary>Aims an animal at a target, as its chase does.</summary>
+    protected static void Aim(MonoBehaviour animal, Transform target)
+    {
+        for (var t = animal.GetType(); t != null; t = t.BaseType)
+            t.GetField("target", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)?.SetValue(animal, target);
+    }
+
+    /// <summary>Aims an animal at a target and runs its check of every player in reach.</summary>
+    protected static void Strike(MonoBehaviour animal, Transform target, params object[] range)
+    {
+        Aim(animal, target);
+        Call(animal, "Check_Multiple_Attack", range);
+    }
+
+    /// <summary>A guardian with no stored HP (100) at the origin: a hit still takes 1, a narrow attack hits only
+    /// the player in front, and the attack that the named call starts (if any) faces a target on its left.</summary>
+    protected static void Weak_Guardian(MonoBehaviour guardian, string attack, params object[] range)
+    {
+        Host.Step();
+        guardian.SendMessage("Damage", 5);
+        Assert.Equal(99f, Field<float>(guardian, "health"));
+        guardian.transform.position = Vector3.zero;
+        var front = Prey("Front", new Vector3(0, 0, 0.5f));
+        var behind = Prey("Behind", new Vector3(0, 0, -0.5f));
+        Strike(guardian, front.transform, range);
+        Assert.Contains("Damage:1", front.Got);
+        Assert.Empty(behind.Got);
+        if (attack == null) return;
+        Aim(guardian, Prey("Left", new Vector3(-0.5f, 0, 0.3f)).transform);
+        Call(guardian, attack);
+        Assert.InRange((float)Call(guardian, "Angle"), -0.1f, 0.1f);
+    }
+
     protected static AnimationClip Clip(GameObject go, string name) { return go.GetComponent<Animation>().clips.Find(c => c.name == name); }
 
     protected static object Call(object target, string method, params object[] args)

@@ -279,8 +279,9 @@ public class Attack_Animals : MonoBehaviour {
 				continue;
 			
 			Vector3 distance = _transform.position-go.gameObject.transform.position;
+			Vector3 relative = _transform.InverseTransformPoint(go.transform.position);
 			
-			if(distance.magnitude <= attack_Distance && Mathf.Abs(Angle()) <= attack_range)
+			if(distance.magnitude <= attack_Distance && Mathf.Abs(Mathf.Atan2(relative.x, relative.z) * Mathf.Rad2Deg) <= attack_range)
 				gameObject.SendMessage("Send_Damage", go.gameObject);
 		}
 	}

@@ -109,8 +109,8 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 			health = health_Max;
 		}
 		// Caps each hit so the boss takes at least 500 hits to kill. With a stored HP of 50000 the
-		// cap is 100 per hit. The cast to int in Damage truncates the cap, so a cap below 1 turns
-		// every larger hit into 0.
+		// cap is 100 per hit. The cast to int in Damage truncates the cap, but at least 1 gets
+		// through.
 		damage_max = health_Max / 500f;
 		_transform = transform;
 		effect_Sound = (Effect_Sound)base.gameObject.GetComponent(typeof(Effect_Sound));
@@ -304,9 +304,9 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 				effect_Sound.Effect_Sound_Stop();
 				status = 6;
 				check_time = 0;
-				// Snaps the rest of the way round before the attack starts. The turn is by the
-				// absolute angle, so it always rotates in the positive direction.
-				_transform.Rotate(0, num, 0);
+				// Snaps the rest of the way round before the attack starts, by the signed angle to
+				// the target.
+				_transform.Rotate(0, Angle(), 0);
 				// Integer Range excludes its maximum, so this picks 0 to 3. Type 4 comes only from
 				// the chase timeout and type 5 only after the hack combo. Type 2 plays a roar
 				// first (status 7), and that roar then returns to status 6.
@@ -468,7 +468,7 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 			{
 				if (null != target)
 				{
-					float num = UnityEngine.Mathf.Abs(RotateTowardsPosition(target.position, 360));
+					float num = Angle();
 					_transform.Rotate(0, num, 0);
 				}
 				attack_flag = false;
@@ -565,12 +565,14 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 				continue;
 			}
 			UnityEngine.Vector3 vector = _transform.position - gameObject.gameObject.transform.position;
+			UnityEngine.Vector3 vector2 = _transform.InverseTransformPoint(gameObject.gameObject.transform.position);
+			float num = (float)(UnityEngine.Mathf.Atan2(vector2.x, vector2.z) * 57.29578);
 			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, gameObject);
 			UnityEngine.Debug.Log("distance============== " + vector.magnitude);
-			UnityEngine.Debug.Log(" Mathf.Abs( Angle() )============== " + UnityEngine.Mathf.Abs(Angle()));
-			// A player is hit only within attack_Distance + 3 and when the Angle() test falls
-			// inside _attack_range degrees. A range of 360 never fails the angle test.
-			if (!((double)vector.magnitude > attack_Distance + 3) && !((double)UnityEngine.Mathf.Abs(Angle()) > _attack_range))
+			UnityEngine.Debug.Log(" Mathf.Abs( angle )============== " + UnityEngine.Mathf.Abs(num));
+			// A player is hit only within attack_Distance + 3 and when the angle to that player
+			// falls inside _attack_range degrees. A range of 360 never fails the angle test.
+			if (!((double)vector.magnitude > attack_Distance + 3) && !((double)UnityEngine.Mathf.Abs(num) > _attack_range))
 			{
 				base.gameObject.SendMessage("Send_Damage", gameObject.gameObject);
 				UnityScript.Lang.UnityRuntimeServices.Update(enumerator, gameObject);
@@ -638,7 +640,7 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 		}
 		if ((double)_damage > (double)damage_max)
 		{
-			_damage = (int)damage_max;
+			_damage = UnityEngine.Mathf.Max(1, (int)damage_max);
 		}
 		health -= _damage;
 		Blood();
@@ -713,7 +715,7 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 			{
 				message = "Tebrikler dağ Guardian avlamayı başardınız";
 			}
-			else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Thai || UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Chinese)
+			else if (UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.ChineseTraditional || UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Chinese)
 			{
 				message = "恭喜! 你已經成功獵捕到山性守护者囉";
 			}

@@ -92,8 +92,8 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 			health = health_Max;
 		}
 
-		// The per-hit damage cap is 1/500 of max health. For example, 50000 HP caps each hit at
-		// 100, so a 250 hit deals 100.
+		// The per-hit damage cap is 1/500 of max health, but at least 1. For example, 50000 HP caps
+		// each hit at 100, so a 250 hit deals 100.
 		damage_max = health_Max / (float)500;
 
 		_transform = transform;
@@ -369,7 +369,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 		{
 			if(attack_flag == false)
 			{
-				float angle = Mathf.Abs( RotateTowardsPosition(target.position, 360) );
+				float angle = Angle();
 				
 				transform.Rotate(0, angle, 0);
 				
@@ -411,7 +411,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 		{
 			if(attack_flag == false)
 			{
-				float angle = Mathf.Abs( RotateTowardsPosition(target.position, 360) );
+				float angle = Angle();
 				
 				transform.Rotate(0, angle, 0);
 				
@@ -462,7 +462,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 		{
 			if(attack_flag == false)
 			{
-				float angle = Mathf.Abs( RotateTowardsPosition(target.position, 360) );
+				float angle = Angle();
 				
 				transform.Rotate(0, angle, 0);
 				
@@ -606,12 +606,14 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 				continue;
 			
 			Vector3 dis = _transform.position - player.gameObject.transform.position;
+			Vector3 relative = _transform.InverseTransformPoint(player.transform.position);
+			float angle = Mathf.Atan2(relative.x, relative.z) * Mathf.Rad2Deg;
 			
 			Debug.Log("distance============== " + dis.magnitude);
-			Debug.Log(" Mathf.Abs( Angle() )============== " + Mathf.Abs( Angle() ));
+			Debug.Log(" Mathf.Abs( angle )============== " + Mathf.Abs( angle ));
 			
-			// The reach is attack_Distance + 3 and the cone is _attack_range degrees.
-			if(dis.magnitude <= attack_Distance + 3 && Mathf.Abs( Angle() ) <= _attack_range)
+			// The reach is attack_Distance + 3 and the cone is _attack_range degrees to each player.
+			if(dis.magnitude <= attack_Distance + 3 && Mathf.Abs( angle ) <= _attack_range)
 			{
 				gameObject.SendMessage("Send_Damage", player.gameObject);
 			}
@@ -669,7 +671,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 		if(status == -99 || other_self_flag)
 			return;
 		else if(_damage > damage_max)
-			_damage = (int)damage_max;
+			_damage = Mathf.Max(1, (int)damage_max);
 	
 		health = health - _damage;
 		Blood();
@@ -755,7 +757,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 			else if(Application.systemLanguage == SystemLanguage.Turkish)
 				message = "Tebrikler kar Guardian avlamayı başardınız";
 			
-			else if(Application.systemLanguage == SystemLanguage.Thai || Application.systemLanguage == SystemLanguage.Chinese)
+			else if(Application.systemLanguage == SystemLanguage.ChineseTraditional || Application.systemLanguage == SystemLanguage.Chinese)
 				message = "恭喜! 你已經成功獵捕到雪性守护者囉";
 			
 			else

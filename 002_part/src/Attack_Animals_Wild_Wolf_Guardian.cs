@@ -97,7 +97,7 @@ public class Attack_Animals_Wild_Wolf_Guardian : MonoBehaviour
 			health = health_Max;
 		}
 		// This is the cap on a single hit, e.g. health_Max 50000 allows at most 100 per hit.
-		// Damage truncates it to int.
+		// Damage truncates it to int, but lets at least 1 through.
 		damage_max = health_Max/500;
 		
         _transform = transform;
@@ -365,8 +365,7 @@ public class Attack_Animals_Wild_Wolf_Guardian : MonoBehaviour
 	 
 	 public virtual void Check_Multiple_Attack()
 	 {
-	 	// Every valid player within attack_Distance is hit. The angle test uses the direction to
-	 	// target, so it gives the same result for each player.
+	 	// Every valid player within attack_Distance and inside the angle to that player is hit.
 	 	foreach (GameObject user_info in Player_Info.users_info) 
 	 	{
 	 		
@@ -377,11 +376,13 @@ public class Attack_Animals_Wild_Wolf_Guardian : MonoBehaviour
 			  continue;
 			
 			 Vector3 worldDeltaPosition = _transform.position - user_info.gameObject.transform.position;
+			 Vector3 relative = _transform.InverseTransformPoint(user_info.transform.position);
+			 float angle = Mathf.Atan2(relative.x, relative.z) * Mathf.Rad2Deg;
 	        
 	        Debug.Log("distance============== "+worldDeltaPosition.magnitude);
-			Debug.Log(" Mathf.Abs( Angle() )============== "+Mathf.Abs( Angle()));
+			Debug.Log(" Mathf.Abs( angle )============== "+Mathf.Abs( angle));
 	        // attack_range is a half-angle: the default 45 allows ±45° from forward.
-	        if (worldDeltaPosition.magnitude <= attack_Distance && Mathf.Abs( Angle ()) <= attack_range)
+	        if (worldDeltaPosition.magnitude <= attack_Distance && Mathf.Abs( angle ) <= attack_range)
 	        {
 	         	// Without DontRequireReceiver, Unity expects a Send_Damage receiver on this
 	         	// object.
@@ -477,7 +478,7 @@ public class Attack_Animals_Wild_Wolf_Guardian : MonoBehaviour
 			return;
 		
 		if(_damage > damage_max)
-			_damage = (int)damage_max;
+			_damage = Mathf.Max(1, (int)damage_max);
 		
 	 	health -= _damage;
 	 	
@@ -547,7 +548,7 @@ public class Attack_Animals_Wild_Wolf_Guardian : MonoBehaviour
 					message = "Parabéns. Você conquistou a caça do selvagem Guardião.";
 				else if(Application.systemLanguage == SystemLanguage.Turkish)
 					message = "Tebrikler Vahşi Guardian avlamayı başardınız";
-				else if(Application.systemLanguage == SystemLanguage.Thai || Application.systemLanguage == SystemLanguage.Chinese)
+				else if(Application.systemLanguage == SystemLanguage.ChineseTraditional || Application.systemLanguage == SystemLanguage.Chinese)
 					message = "恭喜! 你已經成功獵捕到野性守护者囉";
 				else
 					message = "Congratulations. You have succeeded in Wild Guardian hunting.";

@@ -175,7 +175,7 @@ public class Murderer_Online_Main : MonoBehaviour
 			label_facebook.SetText("Facebook arkadaşlarınızı eklerseniz oyun bilgilerini alabilirsiniz");
 		}
 		else
-		if (Application.systemLanguage == SystemLanguage.Thai || Application.systemLanguage == SystemLanguage.Chinese) {
+		if (Application.systemLanguage == SystemLanguage.ChineseTraditional || Application.systemLanguage == SystemLanguage.Chinese) {
 			label_facebook.SetText("歡迎到我們的臉書觀看所有的遊戲資訊哦");
 		}
 		else{

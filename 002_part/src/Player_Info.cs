@@ -49,9 +49,9 @@ public class Player_Info : MonoBehaviour {
 		Set_Player("Beauty");
 		Set_Player("EnemyWolf");
 		
-		// Latest respawn_time comes first; the float difference is cast to int, so gaps under 1
-		// count as equal, e.g. 3.0 vs 2.4 gives 0.
-		player_beauty_controller.Sort((comparator1, comparator2) => (int)userDefineComparator_reverse(comparator1, comparator2)); 
+		// Latest respawn_time comes first; only the sign of the float difference is used, so any
+		// gap orders the two, e.g. 3.0 vs 2.4 gives -1.
+		player_beauty_controller.Sort((comparator1, comparator2) => System.Math.Sign(userDefineComparator_reverse(comparator1, comparator2))); 
 		//---------------
 	}
 	

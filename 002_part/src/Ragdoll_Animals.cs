@@ -32,6 +32,7 @@ public class Ragdoll_Animals : MonoBehaviour {
 	
 	public virtual IEnumerator  Start (){
 		_PhotonView = GetComponent(typeof(PhotonView)) as PhotonView;
+		dissolve = GetComponentsInChildren<ExtraShaders_Dissolve>();
 		
 		// The setting is global, so no two Ragdoll-layer bodies anywhere collide.
 		Physics.IgnoreLayerCollision(LayerMask.NameToLayer("Ragdoll"),LayerMask.NameToLayer("Ragdoll"));
