@@ -108,9 +108,9 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 			health_Max = num;
 			health = health_Max;
 		}
-		// Caps each hit so the boss takes at least 500 hits to kill. With a stored HP of 50000 the
-		// cap is 100 per hit. The cast to int in Damage truncates the cap, but at least 1 gets
-		// through.
+		// Caps each hit so the boss takes at least 500 hits to kill (fewer below 500 HP, where each
+		// hit takes 1). With a stored HP of 50000 the cap is 100 per hit. The cast to int in Damage
+		// truncates the cap, but at least 1 gets through.
 		damage_max = health_Max / 500f;
 		_transform = transform;
 		effect_Sound = (Effect_Sound)base.gameObject.GetComponent(typeof(Effect_Sound));
