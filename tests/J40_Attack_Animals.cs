@@ -50,10 +50,7 @@ public class J40_Attack_Animals : World
         bear.AddComponent<Attack_Animals>().multiple_Attack = true;
         bear.AddComponent<RPC_Damage>().damage = 4;
         Host.Step();
-        bear.transform.position = Vector3.zero;
-        var front = Prey("Front", new Vector3(0, 0, 0.5f));
-        var behind = Prey("Behind", new Vector3(0, 0, -0.5f));
-        Strike(bear.GetComponent<Attack_Animals>(), front.transform);
+        var (front, behind) = Sweep(bear.GetComponent<Attack_Animals>());
         Assert.Equal(new[] { "Damage:4" }, front.Got);
         Assert.Empty(behind.Got);
     }

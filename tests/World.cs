@@ -80,11 +80,16 @@ public abstract class World
             t.GetField("target", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)?.SetValue(animal, target);
     }
 
-    /// <summary>Aims an animal at a target and runs its check of every player in reach.</summary>
-    protected static void Strike(MonoBehaviour animal, Transform target, params object[] range)
+    /// <summary>An animal at the origin, aimed at a player just in front, checks every player in reach; a second
+    /// player stands just behind it.</summary>
+    protected static (Receiver front, Receiver behind) Sweep(MonoBehaviour animal, params object[] range)
     {
-        Aim(animal, target);
+        animal.transform.position = Vector3.zero;
+        var front = Prey("Front", new Vector3(0, 0, 0.5f));
+        var behind = Prey("Behind", new Vector3(0, 0, -0.5f));
+        Aim(animal, front.transform);
         Call(animal, "Check_Multiple_Attack", range);
+        return (front, behind);
     }
 
     /// <summary>A guardian with no stored HP (100) at the origin: a hit still takes 1, a narrow attack hits only
@@ -94,10 +99,7 @@ public abstract class World
         Host.Step();
         guardian.SendMessage("Damage", 5);
         Assert.Equal(99f, Field<float>(guardian, "health"));
-        guardian.transform.position = Vector3.zero;
-        var front = Prey("Front", new Vector3(0, 0, 0.5f));
-        var behind = Prey("Behind", new Vector3(0, 0, -0.5f));
-        Strike(guardian, front.transform, range);
+        var (front, behind) = Sweep(guardian, range);
         Assert.Contains("Damage:1", front.Got);
         Assert.Empty(behind.Got);
         if (attack == null) return;

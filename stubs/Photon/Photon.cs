@@ -1,9 +1,9 @@
 // Stand-in for the Photon PUN networking library, written from this project's callers: a one-player room
 // on this machine with no network. The client starts connected, joined and master; Disconnect leaves,
 // and the client stays disconnecting until the frame ends, then OnDisconnectedFromPhoton is sent;
-// ConnectToMaster is refused while disconnecting, else records the address and joins the local room again. RPCs run the [RPC] methods on the
-// view's object when the target includes this client. Nothing calls OnPhotonSerializeView (there is no
-// other client): a PhotonStream only queues the values written to it.
+// ConnectToMaster is refused while disconnecting, else records the address and joins the local room
+// again. RPCs run the [RPC] methods on the view's object when the target includes this client. Nothing
+// calls OnPhotonSerializeView (there is no other client): a PhotonStream only queues the values written to it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
