@@ -1,6 +1,4 @@
 using System.Collections;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
@@ -102,10 +100,10 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		EncryptedPlayerPrefs.keys = new string[] { "KEY_PLACEHOLDER_1", "KEY_PLACEHOLDER_2", "KEY_PLACEHOLDER_3", "KEY_PLACEHOLDER_4", "KEY_PLACEHOLDER_5", "KEY_PLACEHOLDER_6", "KEY_PLACEHOLDER_7", "KEY_PLACEHOLDER_8", "KEY_PLACEHOLDER_9", "KEY_PLACEHOLDER_10", "KEY_PLACEHOLDER_11", "KEY_PLACEHOLDER_12", "KEY_PLACEHOLDER_13", "KEY_PLACEHOLDER_14", "KEY_PLACEHOLDER_15", "KEY_PLACEHOLDER_16", "KEY_PLACEHOLDER_17", "KEY_PLACEHOLDER_18", "KEY_PLACEHOLDER_19", "KEY_PLACEHOLDER_20", "KEY_PLACEHOLDER_21" };
-		int num = EncryptedPlayerPrefs.GetInt("MOUNTAIN_WOLF_GUARDIAN_HP");
-		if (num > 0)
+		int mountain_wolf_guardian_hp = EncryptedPlayerPrefs.GetInt("MOUNTAIN_WOLF_GUARDIAN_HP");
+		if (mountain_wolf_guardian_hp > 0)
 		{
-			health_Max = num;
+			health_Max = mountain_wolf_guardian_hp;
 			health = health_Max;
 		}
 		// Caps each hit so the boss takes at least 500 hits to kill (fewer below 500 HP, where each
@@ -113,13 +111,13 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 		// truncates the cap, but at least 1 gets through.
 		damage_max = health_Max / 500f;
 		_transform = transform;
-		effect_Sound = (Effect_Sound)base.gameObject.GetComponent(typeof(Effect_Sound));
-		UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("Respawn_Animals");
-		if ((bool)gameObject)
+		effect_Sound = (Effect_Sound)gameObject.GetComponent(typeof(Effect_Sound));
+		UnityEngine.GameObject respawn_Animals = UnityEngine.GameObject.Find("Respawn_Animals");
+		if (respawn_Animals)
 		{
 			// Normal animal spawning stays off while this boss is alive. It is turned back on in
 			// the death state.
-			gameObject.SendMessage("Set_Respawn_Animals", false, UnityEngine.SendMessageOptions.DontRequireReceiver);
+			respawn_Animals.SendMessage("Set_Respawn_Animals", false, UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
 		cameraShake = UnityEngine.GameObject.FindWithTag("CameraShake");
 	}
@@ -132,7 +130,7 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 		}
 		// The boss is put back at the guardian respawn point when it falls or flies outside y
 		// -100..100 or sits exactly at the origin. Nothing happens if there is no such object.
-		if (((double)_transform.position.y < -100 || (double)_transform.position.y > 100 || _transform.position == UnityEngine.Vector3.zero) && (bool)UnityEngine.GameObject.FindWithTag("Respawn_Guardian"))
+		if ((_transform.position.y < -100 || _transform.position.y > 100 || _transform.position == UnityEngine.Vector3.zero) && UnityEngine.GameObject.FindWithTag("Respawn_Guardian"))
 		{
 			_transform.position = UnityEngine.GameObject.FindWithTag("Respawn_Guardian").transform.position;
 		}
@@ -233,12 +231,12 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 		}
 		else if (status == -99 && check_time >= 8f)
 		{
-			UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("Respawn_Animals");
-			if ((bool)gameObject)
+			UnityEngine.GameObject respawn_Animals = UnityEngine.GameObject.Find("Respawn_Animals");
+			if (respawn_Animals)
 			{
-				gameObject.SendMessage("Set_Respawn_Animals", true, UnityEngine.SendMessageOptions.DontRequireReceiver);
+				respawn_Animals.SendMessage("Set_Respawn_Animals", true, UnityEngine.SendMessageOptions.DontRequireReceiver);
 			}
-			PhotonNetwork.Destroy(base.gameObject);
+			PhotonNetwork.Destroy(gameObject);
 		}
 		// This runs after the state branch, so an idle-to-wander change is checked for players on
 		// the same frame.
@@ -291,14 +289,14 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 		else
 		{
 			Set_Animation(runAnimation, runAnimationSpeed);
-			float num = 0;
-			UnityEngine.Vector3 vector = UnityEngine.Vector3.zero;
-			num = UnityEngine.Mathf.Abs(RotateTowardsPosition(target.position, 360));
+			float angle = 0;
+			UnityEngine.Vector3 fwd = UnityEngine.Vector3.zero;
+			angle = UnityEngine.Mathf.Abs(RotateTowardsPosition(target.position, 360));
 			// Forward speed falls off with the turn still needed. At 0° it is full speed, at 45°
 			// half, and at 90° or more it is zero, so the boss turns in place.
-			float num2 = UnityEngine.Mathf.Clamp01((90 - num) / 90);
-			vector = _transform.TransformDirection(UnityEngine.Vector3.forward * num2);
-			rigidbody.MovePosition(_transform.position + vector * run_speed * UnityEngine.Time.deltaTime);
+			float speed = UnityEngine.Mathf.Clamp01((90 - angle) / 90);
+			fwd = _transform.TransformDirection(UnityEngine.Vector3.forward * speed);
+			rigidbody.MovePosition(_transform.position + fwd * run_speed * UnityEngine.Time.deltaTime);
 			if (attack_Distance >= (_transform.position - target.position).magnitude)
 			{
 				effect_Sound.Effect_Sound_Stop();
@@ -468,8 +466,7 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 			{
 				if (null != target)
 				{
-					float num = Angle();
-					_transform.Rotate(0, num, 0);
+					_transform.Rotate(0, Angle(), 0);
 				}
 				attack_flag = false;
 				attack_Check_flag = false;
@@ -547,72 +544,62 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 
 	public virtual void Check_Multiple_Attack(int _attack_range)
 	{
-		System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(Player_Info.users_info);
-		while (enumerator.MoveNext())
+		foreach (UnityEngine.GameObject player in Player_Info.users_info)
 		{
-			object current = enumerator.Current;
-			UnityEngine.GameObject gameObject = ((UnityEngine.GameObject)(((current as UnityEngine.GameObject) != null) ? current : RuntimeServices.Coerce(current, typeof(UnityEngine.GameObject))));
-			if (null == gameObject)
+			if (null == player)
 			{
 				continue;
 			}
-			if (gameObject.gameObject.layer.Equals(UnityEngine.LayerMask.NameToLayer("Player")))
+			if (player.gameObject.layer.Equals(UnityEngine.LayerMask.NameToLayer("Player")))
 			{
 				continue;
 			}
-			if (gameObject.gameObject.name == base.gameObject.name)
+			if (player.gameObject.name == gameObject.name)
 			{
 				continue;
 			}
-			UnityEngine.Vector3 vector = _transform.position - gameObject.gameObject.transform.position;
-			UnityEngine.Vector3 vector2 = _transform.InverseTransformPoint(gameObject.gameObject.transform.position);
-			float num = (float)(UnityEngine.Mathf.Atan2(vector2.x, vector2.z) * 57.29578);
-			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, gameObject);
-			UnityEngine.Debug.Log("distance============== " + vector.magnitude);
-			UnityEngine.Debug.Log(" Mathf.Abs( angle )============== " + UnityEngine.Mathf.Abs(num));
+			UnityEngine.Vector3 distance = _transform.position - player.gameObject.transform.position;
+			UnityEngine.Vector3 relative = _transform.InverseTransformPoint(player.gameObject.transform.position);
+			float angle = UnityEngine.Mathf.Atan2(relative.x, relative.z) * UnityEngine.Mathf.Rad2Deg;
+			UnityEngine.Debug.Log("distance============== " + distance.magnitude);
+			UnityEngine.Debug.Log(" Mathf.Abs( angle )============== " + UnityEngine.Mathf.Abs(angle));
 			// A player is hit only within attack_Distance + 3 and when the angle to that player
 			// falls inside _attack_range degrees. A range of 360 never fails the angle test.
-			if (!((double)vector.magnitude > attack_Distance + 3) && !((double)UnityEngine.Mathf.Abs(num) > _attack_range))
+			if (!(distance.magnitude > attack_Distance + 3) && !(UnityEngine.Mathf.Abs(angle) > _attack_range))
 			{
-				base.gameObject.SendMessage("Send_Damage", gameObject.gameObject);
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator, gameObject);
+				gameObject.SendMessage("Send_Damage", player.gameObject);
 			}
 		}
 	}
 
 	public virtual void Check_Players()
 	{
-		int num = 0;
-		System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(Player_Info.users_info);
-		while (enumerator.MoveNext())
+		int count = 0;
+		foreach (UnityEngine.GameObject player in Player_Info.users_info)
 		{
-			object current = enumerator.Current;
-			UnityEngine.GameObject gameObject = ((UnityEngine.GameObject)(((current as UnityEngine.GameObject) != null) ? current : RuntimeServices.Coerce(current, typeof(UnityEngine.GameObject))));
-			if (null == gameObject)
+			if (null == player)
 			{
 				continue;
 			}
-			if (gameObject.gameObject.layer.Equals(UnityEngine.LayerMask.NameToLayer("Player")))
+			if (player.gameObject.layer.Equals(UnityEngine.LayerMask.NameToLayer("Player")))
 			{
 				continue;
 			}
-			if (gameObject.gameObject.name == base.gameObject.name)
+			if (player.gameObject.name == gameObject.name)
 			{
 				continue;
 			}
 			// The first eligible player becomes the target. Each later one has an 8 in 11 chance
 			// of being compared by distance and a 3 in 11 chance of simply replacing the target.
-			if (0 < num && UnityEngine.Random.Range(0, 11) < 8)
+			if (0 < count && UnityEngine.Random.Range(0, 11) < 8)
 			{
-				target = Swap_Target(target.gameObject, gameObject.gameObject);
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator, gameObject);
+				target = Swap_Target(target.gameObject, player.gameObject);
 			}
 			else
 			{
-				target = gameObject.gameObject.transform;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator, gameObject);
+				target = player.gameObject.transform;
 			}
-			num++;
+			count++;
 			// After each candidate there is a 5 in 11 chance to stop scanning, so players late in
 			// the list are picked less often.
 			if (UnityEngine.Random.Range(0, 11) > 5)
@@ -620,9 +607,9 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 				break;
 			}
 		}
-		if (0 < num && null != target)
+		if (0 < count && null != target)
 		{
-			UnityEngine.Debug.Log("========Check_Players target_count: " + num);
+			UnityEngine.Debug.Log("========Check_Players target_count: " + count);
 			UnityEngine.Debug.Log("========Check_Players target: " + target);
 			status = 5;
 			check_time = 0;
@@ -638,7 +625,7 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		if ((double)_damage > (double)damage_max)
+		if (_damage > damage_max)
 		{
 			_damage = UnityEngine.Mathf.Max(1, (int)damage_max);
 		}
@@ -655,7 +642,7 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 
 	public virtual void Blood()
 	{
-		if ((bool)BloodEffect)
+		if (BloodEffect)
 		{
 			if (null == _transform)
 			{
@@ -734,20 +721,19 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 
 	public virtual UnityEngine.Transform Swap_Target(UnityEngine.GameObject taget_0, UnityEngine.GameObject taget_1)
 	{
-		UnityEngine.Vector3 vector = _transform.position - taget_0.gameObject.transform.position;
-		double magnitude = vector.magnitude;
-		UnityEngine.Vector3 vector2 = _transform.position - taget_1.gameObject.transform.position;
-		UnityEngine.GameObject gameObject;
+		UnityEngine.Vector3 distance_Target_0 = _transform.position - taget_0.gameObject.transform.position;
+		UnityEngine.Vector3 distance_Target_1 = _transform.position - taget_1.gameObject.transform.position;
+		UnityEngine.GameObject inuse_Target;
 		// Of the two, the nearer one becomes the target. On a tie the first is kept.
-		if ((double)vector2.magnitude < magnitude)
+		if (distance_Target_1.magnitude < distance_Target_0.magnitude)
 		{
-			gameObject = taget_1;
+			inuse_Target = taget_1;
 		}
 		else
 		{
-			gameObject = taget_0;
+			inuse_Target = taget_0;
 		}
-		return gameObject.transform;
+		return inuse_Target.transform;
 	}
 
 	/// <summary>
@@ -756,12 +742,12 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual float RotateTowardsPosition(UnityEngine.Vector3 targetPos, float rotateSpeed)
 	{
-		UnityEngine.Vector3 vector = base.transform.InverseTransformPoint(targetPos);
-		float num = (float)(UnityEngine.Mathf.Atan2(vector.x, vector.z) * 57.29578);
-		float num2 = rotateSpeed * UnityEngine.Time.deltaTime;
-		float num3 = (float)UnityEngine.Mathf.Clamp(num, -num2, num2);
-		base.transform.Rotate(0, num3, 0);
-		return num;
+		UnityEngine.Vector3 relative = transform.InverseTransformPoint(targetPos);
+		float angle = UnityEngine.Mathf.Atan2(relative.x, relative.z) * UnityEngine.Mathf.Rad2Deg;
+		float maxAngle = rotateSpeed * UnityEngine.Time.deltaTime;
+		float clampedAngle = UnityEngine.Mathf.Clamp(angle, -maxAngle, maxAngle);
+		transform.Rotate(0, clampedAngle, 0);
+		return angle;
 	}
 
 	public virtual float Angle()
@@ -770,8 +756,8 @@ public class Attack_Animals_Mountain_Wolf_Guardian : UnityEngine.MonoBehaviour
 		{
 			return 0;
 		}
-		UnityEngine.Vector3 vector = base.transform.InverseTransformPoint(target.position);
-		return (float)(UnityEngine.Mathf.Atan2(vector.x, vector.z) * 57.29578);
+		UnityEngine.Vector3 localTarget = transform.InverseTransformPoint(target.position);
+		return UnityEngine.Mathf.Atan2(localTarget.x, localTarget.z) * UnityEngine.Mathf.Rad2Deg;
 	}
 
 	public virtual void Set_Animation(UnityEngine.AnimationClip animation_clip, float animation_speed)
