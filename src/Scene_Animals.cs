@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -33,8 +32,8 @@ public class Scene_Animals : MonoBehaviour
 	{
 		// Both handlers are added to static delegates, so each time this screen starts another
 		// copy is combined in. Nothing here removes them.
-		Unibiller.onBillerReady = (Action<UnibillState>)System.Delegate.Combine(Unibiller.onBillerReady, new Action<UnibillState>(this.onInitialised));
-		Unibiller.onPurchaseComplete = (Action<PurchasableItem>)System.Delegate.Combine(Unibiller.onPurchaseComplete, new Action<PurchasableItem>(this.onPurchased));
+		Unibiller.onBillerReady += onInitialised;
+		Unibiller.onPurchaseComplete += onPurchased;
 		items = Unibiller.AllPurchasableItems;
 		obj_animal_status.SetActive(false);
 		obj_levelup.SetActive(false);
@@ -55,7 +54,7 @@ public class Scene_Animals : MonoBehaviour
 
 	public virtual void onInitialised(UnibillState result)
 	{
-		Debug.Log(RuntimeServices.op_Addition("result: ", result));
+		Debug.Log("result: " + result);
 	}
 
 	public virtual void onPurchased(PurchasableItem item)
@@ -143,8 +142,8 @@ public class Scene_Animals : MonoBehaviour
 			label_blackTiger.SetActive(false);
 		}
 		int game_type = PlayerPrefs.GetInt("GAME_TYPE");
-		Debug.Log(RuntimeServices.op_Addition("game_type: ", game_type));
-		Debug.Log(RuntimeServices.op_Addition("buy_flag: ", buy_flag));
+		Debug.Log("game_type: " + game_type);
+		Debug.Log("buy_flag: " + buy_flag);
 		// The Facebook button is hidden by default and only reappears for index 5 while it is
 		// unbought.
 		button_facebook.SetActive(false);
@@ -284,7 +283,7 @@ public class Scene_Animals : MonoBehaviour
 		// The prefab is loaded from Resources by the scene object's name, so every animal
 		// transform needs a matching prefab name. Any previous instance is destroyed first, so
 		// only one preview exists at a time.
-		animal = (GameObject)Instantiate(((GameObject)Resources.Load(animals[select_animal_cur].gameObject.name, typeof(GameObject))), Vector3.zero, Quaternion.identity);
+		animal = (GameObject)Instantiate(Resources.Load(animals[select_animal_cur].gameObject.name, typeof(GameObject)), Vector3.zero, Quaternion.identity);
 	}
 
 	public virtual void Button_Next()
@@ -307,17 +306,17 @@ public class Scene_Animals : MonoBehaviour
 
 	public virtual void Start_Network_Game()
 	{
-		string animals_name_str = RuntimeServices.op_Addition(animals_name[select_animal_cur], " Player");
+		string animals_name_str = animals_name[select_animal_cur] + " Player";
 		// For these three indices a random digit is prepended to the player name (0 to 4, 0 to 2
 		// and 0 to 1), because Random.Range with ints excludes the upper bound.
 		if (select_animal_cur == 0) {
-			animals_name_str = RuntimeServices.op_Addition(UnityEngine.Random.Range(0, 5).ToString(), animals_name_str);
+			animals_name_str = UnityEngine.Random.Range(0, 5).ToString() + animals_name_str;
 		} else if (select_animal_cur == 5) {
-			animals_name_str = RuntimeServices.op_Addition(UnityEngine.Random.Range(0, 3).ToString(), animals_name_str);
+			animals_name_str = UnityEngine.Random.Range(0, 3).ToString() + animals_name_str;
 		} else if (select_animal_cur == 20) {
-			animals_name_str = RuntimeServices.op_Addition(UnityEngine.Random.Range(0, 2).ToString(), animals_name_str);
+			animals_name_str = UnityEngine.Random.Range(0, 2).ToString() + animals_name_str;
 		}
-		Debug.Log(RuntimeServices.op_Addition("animals_name: ", animals_name_str));
+		Debug.Log("animals_name: " + animals_name_str);
 		PlayerPrefs.SetString("PLAYER_ANIMAL", animals_name_str);
 		SendMessage("Move_Scene", "Life Of Black Tiger Scene Network Test", SendMessageOptions.DontRequireReceiver);
 	}
@@ -402,8 +401,8 @@ public class Scene_Animals : MonoBehaviour
 			// The level key joins the prefix, the animal index and the type with no separator, so
 			// animal 1 type 10 and animal 11 type 0 would share "ANIMAL_STATUS_LEVEL 110". Types
 			// stay 0 to 2 here, and UpdateAnimalStatus builds the same keys with "0", "1" and "2".
-			int level = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ANIMAL_STATUS_LEVEL ", select_animal_cur), type)) + 1;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ANIMAL_STATUS_LEVEL ", select_animal_cur), type), level);
+			int level = PlayerPrefs.GetInt("ANIMAL_STATUS_LEVEL " + select_animal_cur + type) + 1;
+			PlayerPrefs.SetInt("ANIMAL_STATUS_LEVEL " + select_animal_cur + type, level);
 		} else {
 			result_flag = false;
 		}
@@ -430,28 +429,28 @@ public class Scene_Animals : MonoBehaviour
 	public virtual void UpdateAnimalStatus()
 	{
 		// The displayed level is the stored level plus one, so a stored 0 shows as Lv1.
-		label_animal_status[1].SendMessage("SetText", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[ffcc00]DEFENCE[-]   [ffaa00]Lv", (PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ANIMAL_STATUS_LEVEL ", select_animal_cur), "1")) + 1)), "[-]   [ff0022]"), Level_NeedPoint(1)), " point[-]"), SendMessageOptions.DontRequireReceiver);
-		label_animal_status[2].SendMessage("SetText", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[ffcc00]MOVE[-]       [ffaa00]Lv", (PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ANIMAL_STATUS_LEVEL ", select_animal_cur), "2")) + 1)), "[-]   [ff0022]"), Level_NeedPoint(2)), " point[-]"), SendMessageOptions.DontRequireReceiver);
-		label_animal_status[3].SendMessage("SetText", RuntimeServices.op_Addition(RuntimeServices.op_Addition("[ddffbb]Your : ", PlayerPrefs.GetInt("POINTS_TOTAL")), " point[-]"), SendMessageOptions.DontRequireReceiver);
+		label_animal_status[1].SendMessage("SetText", "[ffcc00]DEFENCE[-]   [ffaa00]Lv" + (PlayerPrefs.GetInt("ANIMAL_STATUS_LEVEL " + select_animal_cur + "1") + 1) + "[-]   [ff0022]" + Level_NeedPoint(1) + " point[-]", SendMessageOptions.DontRequireReceiver);
+		label_animal_status[2].SendMessage("SetText", "[ffcc00]MOVE[-]       [ffaa00]Lv" + (PlayerPrefs.GetInt("ANIMAL_STATUS_LEVEL " + select_animal_cur + "2") + 1) + "[-]   [ff0022]" + Level_NeedPoint(2) + " point[-]", SendMessageOptions.DontRequireReceiver);
+		label_animal_status[3].SendMessage("SetText", "[ddffbb]Your : " + PlayerPrefs.GetInt("POINTS_TOTAL") + " point[-]", SendMessageOptions.DontRequireReceiver);
 		// Attack can only be raised for indices 0 to 18 and 25. Every other animal shows attack
 		// greyed out and has its button hidden.
 		if (select_animal_cur >= 0 && select_animal_cur <= 18 || select_animal_cur == 25) {
 			button_attack_levelUp.SetActive(true);
-			label_animal_status[0].SendMessage("SetText", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[ffcc00]ATTACK[-]     [ffaa00]Lv", (PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ANIMAL_STATUS_LEVEL ", select_animal_cur), "0")) + 1)), "[-]   [ff0022]"), Level_NeedPoint(0)), " point[-]"), SendMessageOptions.DontRequireReceiver);
+			label_animal_status[0].SendMessage("SetText", "[ffcc00]ATTACK[-]     [ffaa00]Lv" + (PlayerPrefs.GetInt("ANIMAL_STATUS_LEVEL " + select_animal_cur + "0") + 1) + "[-]   [ff0022]" + Level_NeedPoint(0) + " point[-]", SendMessageOptions.DontRequireReceiver);
 		} else {
 			button_attack_levelUp.SetActive(false);
-			label_animal_status[0].SendMessage("SetText", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("[8C8C8C]ATTACK     Lv", (PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ANIMAL_STATUS_LEVEL ", select_animal_cur), "0")) + 1)), "   "), Level_NeedPoint(0)), " point[-]"), SendMessageOptions.DontRequireReceiver);
+			label_animal_status[0].SendMessage("SetText", "[8C8C8C]ATTACK     Lv" + (PlayerPrefs.GetInt("ANIMAL_STATUS_LEVEL " + select_animal_cur + "0") + 1) + "   " + Level_NeedPoint(0) + " point[-]", SendMessageOptions.DontRequireReceiver);
 		}
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Your : ", PlayerPrefs.GetInt("POINTS_TOTAL")), " point"));
+		Debug.Log("Your : " + PlayerPrefs.GetInt("POINTS_TOTAL") + " point");
 	}
 
 	public virtual float Level_NeedPoint(int type)
 	{
-		int level = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ANIMAL_STATUS_LEVEL ", select_animal_cur), type));
+		int level = PlayerPrefs.GetInt("ANIMAL_STATUS_LEVEL " + select_animal_cur + type);
 		// Cost grows linearly with the stored level and falls by 0.1 per stat type. Attack (type
 		// 0) at level 0 costs 10000 + 10000*1*0.48 = 14800; defence (type 1) costs 13800 and move
 		// (type 2) 12800. At attack level 2 it is 10000 + 10000*3*0.48 = 24400.
-		return (float)(10000 + 10000 * (level + 1) * (0.48f - type * 0.1f));
+		return 10000 + 10000 * (level + 1) * (0.48f - type * 0.1f);
 	}
 
 	public virtual void Button_Attack()
@@ -472,44 +471,44 @@ public class Scene_Animals : MonoBehaviour
 	public virtual void Set_label_blackTiger()
 	{
 		string language = PlayerPrefs.GetString("LANGUAGE");
-		Debug.Log(RuntimeServices.op_Addition("language: ", language));
-		UILabel l = (UILabel)label_blackTiger.GetComponent(typeof(UILabel));
+		Debug.Log("language: " + language);
+		UILabel label = (UILabel)label_blackTiger.GetComponent(typeof(UILabel));
 		if (language == SystemLanguage.Korean.ToString()) {
-			l.text = "검은 호랑이는 모든 미션을 클리어하면 멀티플레이에서 무료로 제공됩니다.";
+			label.text = "검은 호랑이는 모든 미션을 클리어하면 멀티플레이에서 무료로 제공됩니다.";
 		} else if (language == SystemLanguage.German.ToString()) {
-			l.text = "Schwarztiger wird nach allen Aufgaben in Multiplay gegeben.";
+			label.text = "Schwarztiger wird nach allen Aufgaben in Multiplay gegeben.";
 		} else if (language == SystemLanguage.French.ToString()) {
-			l.text = "Réussissez toutes les missions, et le Tigre Noir sera offert gratuitement sur le multiplay.";
+			label.text = "Réussissez toutes les missions, et le Tigre Noir sera offert gratuitement sur le multiplay.";
 		} else if (language == SystemLanguage.Turkish.ToString()) {
-			l.text = "Siyah kaplan görevini tamamlarsanız Multiplayer oyununu oynaya bilirsiniz. ";
+			label.text = "Siyah kaplan görevini tamamlarsanız Multiplayer oyununu oynaya bilirsiniz. ";
 		} else if (language == SystemLanguage.Spanish.ToString()) {
-			l.text = "Desactive todas las misiones multijugador del tigre moreno es gratis.";
+			label.text = "Desactive todas las misiones multijugador del tigre moreno es gratis.";
 		} else if (language == SystemLanguage.Russian.ToString()) {
-			l.text = "Если пройти все миссии, тогда мультиплеер бесплатно предоставляет Вам";
+			label.text = "Если пройти все миссии, тогда мультиплеер бесплатно предоставляет Вам";
 		} else {
-			l.text = "After clearing all missions, black tiger will be supplied for free in multi play.";
+			label.text = "After clearing all missions, black tiger will be supplied for free in multi play.";
 		}
 	}
 
 	public virtual void Set_Button_Facebook()
 	{
 		string language = PlayerPrefs.GetString("LANGUAGE");
-		Debug.Log(RuntimeServices.op_Addition("Set_Button_Facebook language: ", language));
-		UILabel l = (UILabel)button_facebook.GetComponentInChildren(typeof(UILabel));
+		Debug.Log("Set_Button_Facebook language: " + language);
+		UILabel label = (UILabel)button_facebook.GetComponentInChildren(typeof(UILabel));
 		if (language == SystemLanguage.Korean.ToString()) {
-			l.text = "게임을 게시하면 3마리의 늑대를 드립니다.";
+			label.text = "게임을 게시하면 3마리의 늑대를 드립니다.";
 		} else if (language == SystemLanguage.German.ToString()) {
-			l.text = "in Facebook dieses Game zu tragen bringt Ihnen drei Wölfe.";
+			label.text = "in Facebook dieses Game zu tragen bringt Ihnen drei Wölfe.";
 		} else if (language == SystemLanguage.French.ToString()) {
-			l.text = "Si vous partagez le jeu sur votre compte Facebook, 3 loups vous seront offerts.";
+			label.text = "Si vous partagez le jeu sur votre compte Facebook, 3 loups vous seront offerts.";
 		} else if (language == SystemLanguage.Turkish.ToString()) {
-			l.text = "Facebookta oyunu güncellerseniz 3 tane kurt verilir.";
+			label.text = "Facebookta oyunu güncellerseniz 3 tane kurt verilir.";
 		} else if (language == SystemLanguage.Spanish.ToString()) {
-			l.text = "Cuando publica el juego en el facebook te damos tres lobos de regalo.";
+			label.text = "Cuando publica el juego en el facebook te damos tres lobos de regalo.";
 		} else if (language == SystemLanguage.Russian.ToString()) {
-			l.text = "при публикации игры на facebook три волка в подарок.";
+			label.text = "при публикации игры на facebook три волка в подарок.";
 		} else {
-			l.text = "three wolves will be supplied if you put up the game.";
+			label.text = "three wolves will be supplied if you put up the game.";
 		}
 	}
 
