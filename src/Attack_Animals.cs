@@ -371,16 +371,16 @@ public class Attack_Animals : MonoBehaviour {
 	}
 	
 	public virtual void OtherAnimals() {
-		Attack_Animals[] go = FindObjectsOfType(typeof(Attack_Animals)) as Attack_Animals[];
+		Attack_Animals[] animals = FindObjectsOfType(typeof(Attack_Animals)) as Attack_Animals[];
 		
 		Vector3 distance;
 		
-		for(int i = 0 ; i <  go.Length ; i++) {
-			if(go[i].animal_kind == animal_kind && go[i].passive_flag) {
-				distance = go[i].gameObject.transform.position-_transform.position;
+		for(int i = 0 ; i <  animals.Length ; i++) {
+			if(animals[i].animal_kind == animal_kind && animals[i].passive_flag) {
+				distance = animals[i].gameObject.transform.position-_transform.position;
 			
 				if(distance.magnitude <= OtherAnimals_Distance)
-					go[i].passive_flag = false;
+					animals[i].passive_flag = false;
 			}
 		}
 	}

@@ -116,12 +116,12 @@ public class Murderer_Online_Characters : MonoBehaviour {
 
 	public virtual void Set_Button_Next_N_Lock()
 	{
-		int asdf	= EncryptedPlayerPrefs.GetInt("MURDERER_ONLINE_CHARACTERS_MODE_" + characters_mode + "_BUY_" + characters_cur);
+		int buy_flag	= EncryptedPlayerPrefs.GetInt("MURDERER_ONLINE_CHARACTERS_MODE_" + characters_mode + "_BUY_" + characters_cur);
 		// The first character of each role and every victim character count as owned, so only
 		// killer characters above index 0 can be locked.
-		if(characters_cur <= 0 || characters_mode == 1) asdf = 1;
+		if(characters_cur <= 0 || characters_mode == 1) buy_flag = 1;
 
-		if(asdf >= 1)
+		if(buy_flag >= 1)
 		{
 			button_next.SetActive(true);
 			button_lock.SetActive(false);
@@ -150,8 +150,8 @@ public class Murderer_Online_Characters : MonoBehaviour {
 		// This always reads the killer role's saved pick, even while the victim role is shown. An
 		// unbought pick falls back to index 0.
 		int characters_cur_2 = EncryptedPlayerPrefs.GetInt("MURDERER_ONLINE_CHARACTERS_MODE_" + 0 + "_CUR");
-		int asdf_2 = EncryptedPlayerPrefs.GetInt("MURDERER_ONLINE_CHARACTERS_MODE_" + 0 + "_BUY_" + characters_cur_2);
-		if(asdf_2 <= 0) characters_cur_2 = 0;
+		int buy_flag_2 = EncryptedPlayerPrefs.GetInt("MURDERER_ONLINE_CHARACTERS_MODE_" + 0 + "_BUY_" + characters_cur_2);
+		if(buy_flag_2 <= 0) characters_cur_2 = 0;
 
 		// Indices 0 to 7 map one to one onto killer prefab names, in the same order as
 		// camera_target_Murderers.
@@ -252,14 +252,14 @@ public class Murderer_Online_Characters : MonoBehaviour {
 	//-------------------------------
 	public virtual void Button_Buy ()
 	{
-		float asdf = EncryptedPlayerPrefs.GetFloat("MURDERER_ONLINE_PLAYER_POINT");
+		float player_point = EncryptedPlayerPrefs.GetFloat("MURDERER_ONLINE_PLAYER_POINT");
 		float buy_point = murderer_need_ponts[characters_cur];
 
 		// Having exactly the price is enough. For example, 500 points minus a price of 300 saves
 		// 200.
-		if(asdf >= buy_point)
+		if(player_point >= buy_point)
 		{
-			float result = asdf - buy_point;
+			float result = player_point - buy_point;
 			label_player_point.SetText("" + result);
 			EncryptedPlayerPrefs.SetFloat("MURDERER_ONLINE_PLAYER_POINT", result);
 
@@ -271,10 +271,10 @@ public class Murderer_Online_Characters : MonoBehaviour {
 		}
 		else
 		{
-			GameObject tt = GameObject.FindWithTag("Popup_Notice_Point") as GameObject;
+			GameObject popup_Notice_Point = GameObject.FindWithTag("Popup_Notice_Point");
 			// Only one popup is created even if Buy is pressed again. Its presence then blocks the
 			// other buttons.
-			if(tt == null)
+			if(popup_Notice_Point == null)
 			{
 				_Popup_Notice_Point = Instantiate(Resources.Load("Popup_Notice_Point",typeof(GameObject))) as GameObject;
 				NGUITools.AddChild_NoCreateObject(HUDRoot_Popup.go,_Popup_Notice_Point);

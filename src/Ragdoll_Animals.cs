@@ -279,9 +279,9 @@ public class Ragdoll_Animals : MonoBehaviour {
 	
 	
 	public virtual GameObject Find_Player( int _hunter_ID ){
-		PhotonView g = PhotonView.Find(_hunter_ID);
+		PhotonView view = PhotonView.Find(_hunter_ID);
 		
-		if(g != null) return g.gameObject;
+		if(view != null) return view.gameObject;
 		
 		return null;
 	}

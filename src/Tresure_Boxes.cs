@@ -65,17 +65,17 @@ public class Tresure_Boxes : MonoBehaviour
 			// The timer resets before the Murderer check, so on that player's side the whole cycle
 			// is skipped.
 			check_time = 0.0f;
-			GameObject pv = GameObject.FindWithTag ("Player");
-			if (pv && pv.layer == LayerMask.NameToLayer ("Murderer")) {
+			GameObject player = GameObject.FindWithTag ("Player");
+			if (player && player.layer == LayerMask.NameToLayer ("Murderer")) {
 				return;
 			}
 
-			GameObject[] tresure = GameObject.FindGameObjectsWithTag ("Tresure Box");
-			Debug.Log ("tresure.Length: " + tresure.Length);
-			foreach (GameObject Go in tresure) {
+			GameObject[] tresure_boxes = GameObject.FindGameObjectsWithTag ("Tresure Box");
+			Debug.Log ("tresure.Length: " + tresure_boxes.Length);
+			foreach (GameObject tresure_box in tresure_boxes) {
 				// Old chests are removed before new ones are placed, so at most chest_count remain
 				// after each cycle.
-				Object.DestroyImmediate (Go);
+				Object.DestroyImmediate (tresure_box);
 			}
 
 			List<Transform> chest_list = new List<Transform> (chest);
@@ -89,11 +89,11 @@ public class Tresure_Boxes : MonoBehaviour
 				chest_list.Remove (chest_list [n]);
 			}
 
-			if (pv) {
+			if (player) {
 				if (Application.systemLanguage == SystemLanguage.Korean) {
-					pv.SendMessage ("Net_Show_Hunter", "보물상자가 나타났읍니다. 살인자를 피해서 보물상자를 찾으세요.", SendMessageOptions.DontRequireReceiver);
+					player.SendMessage ("Net_Show_Hunter", "보물상자가 나타났읍니다. 살인자를 피해서 보물상자를 찾으세요.", SendMessageOptions.DontRequireReceiver);
 				} else {
-					pv.SendMessage ("Net_Show_Hunter", "Find a treasure chest!", SendMessageOptions.DontRequireReceiver);
+					player.SendMessage ("Net_Show_Hunter", "Find a treasure chest!", SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}
