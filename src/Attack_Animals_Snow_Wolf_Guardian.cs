@@ -88,13 +88,13 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 
 		if(hp > 0)
 		{
-			health_Max = (float)hp;
+			health_Max = hp;
 			health = health_Max;
 		}
 
 		// The per-hit damage cap is 1/500 of max health, but at least 1. For example, 50000 HP caps
 		// each hit at 100, so a 250 hit deals 100.
-		damage_max = health_Max / (float)500;
+		damage_max = health_Max / 500;
 
 		_transform = transform;
 	
@@ -144,8 +144,6 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 		{
 			other_self_check_time = 0;
 
-			GameObject respawn_Guardian = GameObject.FindWithTag("Respawn_Guardian");
-
 			GameObject spawned_guardian;
 
 			spawned_guardian = PhotonNetwork.InstantiateSceneObject("Snow Guardian", transform.position + Vector3.left + Vector3.up, transform.rotation, 0, null) as GameObject;
@@ -171,7 +169,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 		{
 			status = -99;
 			
-			check_time = (float)0; 
+			check_time = 0; 
 			
 			health = 0;
 
@@ -188,7 +186,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 				// The wander goal is up to about 100 units away on x and z. The integer
 				// Random.Range makes the range -100..99.
 				freePosition = new Vector3( _transform.position.x + Random.Range(-100, 100), _transform.position.y, _transform.position.z + Random.Range(-100, 100));
-				check_time = (float)0;
+				check_time = 0;
 				target = null;
 				attack_flag = false;
 				attack_type = 0;
@@ -209,7 +207,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 			if(check_time >= walk_time)
 			{
 				status = 0;
-				check_time = (float)0;
+				check_time = 0;
 			}
 			 
 			else
@@ -218,10 +216,6 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 				
 				RotateTowardsPosition(freePosition, 180);
 			
-				int slide_degree = -10;
-				Vector3 motion = _transform.TransformDirection(Vector3.forward) + new Vector3(0, slide_degree, 0);
-
-
 				rigidbody.MovePosition(_transform.position + _transform.TransformDirection(Vector3.forward) * walk_speed * Time.deltaTime);
 			}
 		}
@@ -294,9 +288,6 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 			
 			motion = _transform.TransformDirection(Vector3.forward * moveRate);
 			
-			int slide_degree = -10;
-			Vector3 motion_ = _transform.TransformDirection(Vector3.forward) + new Vector3(0, slide_degree, 0);
-			
 			rigidbody.MovePosition(_transform.position + motion * run_speed * Time.deltaTime);
 			
 			Vector3 dis = _transform.position - target.position;
@@ -304,7 +295,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 			if(dis.magnitude <= attack_Distance)
 			{
 				status = 3;
-				check_time = (float)0;
+				check_time = 0;
 				// The integer range excludes 3, so a close-range attack is always normal, frost
 				// wave or stakes.
 				attack_type = Random.Range(0, 3);
@@ -318,7 +309,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 				if(check_time >= jump_attack_time)
 				{
 					status = 3;
-					check_time = (float)0;
+					check_time = 0;
 			
 					if(dis.magnitude < 30.0f)
 						attack_type = 1;
@@ -363,7 +354,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 			
 			attack_flag = false;
 			attack_Check_flag = false;
-			check_time = (float)0;
+			check_time = 0;
 		}
 		else
 		{
@@ -513,7 +504,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 		{
 			Debug.Log("Attack_Jump_Attack================================");
 
-			check_time = (float)0;
+			check_time = 0;
 			
 			attack_flag = false;
 			attack_type = 4;
@@ -539,7 +530,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 		if( Check_Ground(1) || check_time >= 3)
 		{
 			attack_type = 5;
-			check_time = (float)0;
+			check_time = 0;
 		}
 	}
 	
@@ -581,7 +572,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 		// attack flags are always cleared.
 		status = _status;
 		
-		check_time = (float)0;
+		check_time = 0;
 		
 		target = null;
 		
@@ -661,7 +652,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 			Debug.Log("========Check_Players target: " + target);
 
 			status = 2;
-			check_time = (float)0;
+			check_time = 0;
 		}
 	}
 
@@ -681,7 +672,7 @@ public class Attack_Animals_Snow_Wolf_Guardian : MonoBehaviour {
 
 			status = -99;
 
-			check_time = (float)0; 
+			check_time = 0; 
 			
 			health = 0;
 

@@ -23,7 +23,7 @@ public class HUDText_Parent_Check : MonoBehaviour {		// 플레이어가 가지�
 		// Remote copies attach themselves under the HUD root; the owner keeps its own grade text
 		// to send.
 		if (_PhotonView.isMine == false) {
-			GameObject _label = NGUITools.AddChild_NoCreateObject(HUDRoot.go, gameObject);
+			NGUITools.AddChild_NoCreateObject(HUDRoot.go, gameObject);
 		} else {
 			grade = grade_label.text;
 		}

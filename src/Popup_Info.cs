@@ -10,11 +10,11 @@ public class Popup_Info : MonoBehaviour {
 	UILabel label_Attack_Point;
 	UILabel label_Defence_Point;
 	UILabel label_Speed_Point;
-	UILabel label_Strngth_Point;
+	UILabel label_Strength_Point;
 	UILabel label_Attack_Level;
 	UILabel label_Defence_Level;
 	UILabel label_Speed_Level;
-	UILabel label_Strngth_Level;
+	UILabel label_Strength_Level;
 	UILabel label_deviceID;
 	
 	void Start () {
@@ -62,11 +62,11 @@ public class Popup_Info : MonoBehaviour {
 		label_Attack_Point = transform.Find("Label Attack Level Point").GetComponent<UILabel>();
 		label_Defence_Point = transform.Find("Label Defence Level Point").GetComponent<UILabel>();
 		label_Speed_Point = transform.Find("Label Speed Level Point").GetComponent<UILabel>();
-		label_Strngth_Point= transform.Find("Label Strength Level Point").GetComponent<UILabel>();
+		label_Strength_Point= transform.Find("Label Strength Level Point").GetComponent<UILabel>();
 		label_Attack_Level = transform.Find("Label Attack Level").GetComponent<UILabel>();
 		label_Defence_Level = transform.Find("Label Defence Level").GetComponent<UILabel>();
 		label_Speed_Level = transform.Find("Label Speed Level").GetComponent<UILabel>();
-		label_Strngth_Level= transform.Find("Label Strength Level").GetComponent<UILabel>();
+		label_Strength_Level= transform.Find("Label Strength Level").GetComponent<UILabel>();
 		label_deviceID = transform.Find("Label DeviceID").GetComponent<UILabel>();
 		// deviceUniqueIdentifier is shown so the player can read out this device's ID.
 		label_deviceID.SetText("ID " + SystemInfo.deviceUniqueIdentifier);
@@ -214,13 +214,13 @@ public class Popup_Info : MonoBehaviour {
 		label_Attack_Point.text = Level_NeedPoint(0).ToString();
 		label_Defence_Point.text = Level_NeedPoint(1).ToString();
 		label_Speed_Point.text = Level_NeedPoint(2).ToString();
-		label_Strngth_Point.text = Level_NeedPoint(3).ToString();
+		label_Strength_Point.text = Level_NeedPoint(3).ToString();
 		
 		// Stored levels start at 0, but the label shows them one higher, so stored 0 reads "Lv.1".
 		label_Attack_Level.text = "Lv." + (EncryptedPlayerPrefs.GetInt("STATUS_LEVEL_0") + 1);
 		label_Defence_Level.text = "Lv." + (EncryptedPlayerPrefs.GetInt("STATUS_LEVEL_1") + 1);
 		label_Speed_Level.text = "Lv." + (EncryptedPlayerPrefs.GetInt("STATUS_LEVEL_2") + 1);
-		label_Strngth_Level.text = "Lv." + (EncryptedPlayerPrefs.GetInt("STATUS_LEVEL_3") + 1);
+		label_Strength_Level.text = "Lv." + (EncryptedPlayerPrefs.GetInt("STATUS_LEVEL_3") + 1);
 	}
 	
 	/// <summary>
@@ -231,9 +231,7 @@ public class Popup_Info : MonoBehaviour {
 	/// </summary>
 	int Level_NeedPoint (int type) {
 		int level = EncryptedPlayerPrefs.GetInt("STATUS_LEVEL_" + type);
-		int need_point = 1000 + (int)(1000 * (level + 1) * (0.48 - type * 0.1));
-		
-		return need_point;
+		return 1000 + (int)(1000 * (level + 1) * (0.48 - type * 0.1));
 	}
 	
 	public void Button_Close () {

@@ -328,16 +328,14 @@ public class RPC_Damage : MonoBehaviour
 
     int GetNeedEx(int level)
     {
-        int need_ex = 3 * ((4 * (level * level * level)) + (5 * (level * level)) + (25 * level) + 6);
-        return need_ex;
+        return 3 * ((4 * (level * level * level)) + (5 * (level * level)) + (25 * level) + 6);
     }
 
     void Update_Info()
     {
         if (label_point)
         {
-            string t_str = string.Format("{0:0.##}", player_point);
-            label_point.text = t_str;
+            label_point.text = string.Format("{0:0.##}", player_point);
         }
     }
 
@@ -433,8 +431,7 @@ public class RPC_Damage : MonoBehaviour
 
     void Show_Point(string _point)
     {
-        GameObject obj;
-        obj = Instantiate(Resources.Load("Popup_Label_Point"), Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(Resources.Load("Popup_Label_Point"), Vector3.zero, Quaternion.identity) as GameObject;
 
         obj.SendMessage("Set_Text", _point, SendMessageOptions.DontRequireReceiver);
 
@@ -506,8 +503,7 @@ public class RPC_Damage : MonoBehaviour
     [RPC]
     void Net_Show_Hunter(string text)
     {
-        GameObject obj;
-        obj = Instantiate(Resources.Load("Popup_information"), new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(Resources.Load("Popup_information"), new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
 
         obj.SendMessage("Set_Label", text, SendMessageOptions.DontRequireReceiver);
 

@@ -44,11 +44,11 @@ public class Respawn_Animals : MonoBehaviour {
         if (load_Respawn_Time) {
             int count = EncryptedPlayerPrefs.GetInt("RESPAWN_TIME_PREDATOR");
             if (count > 0) {
-                respawn_Predator_animals_check_time = (float)count;
+                respawn_Predator_animals_check_time = count;
             }
             count = EncryptedPlayerPrefs.GetInt("RESPAWN_TIME_FANTASY");
             if (count > 0) {
-                respawn_Fantasy_animals_check_time = (float)count;
+                respawn_Fantasy_animals_check_time = count;
             }
         }
 
@@ -118,8 +118,8 @@ public class Respawn_Animals : MonoBehaviour {
         // predators and fantasy add at most one per tick.
         int create_count = prey_Animals_MAX_Count - count;
         for (int i = 0; i < create_count; i++) {
-            int r_prey_animals = UnityEngine.Random.Range(0, prey_animals.Length);
-            Create_Animals(prey_animals[r_prey_animals], positions[UnityEngine.Random.Range(1, positions.Length)].position);
+            int prey_number = UnityEngine.Random.Range(0, prey_animals.Length);
+            Create_Animals(prey_animals[prey_number], positions[UnityEngine.Random.Range(1, positions.Length)].position);
         }
     }
 
@@ -131,8 +131,8 @@ public class Respawn_Animals : MonoBehaviour {
         if (count >= predator_Animals_MAX_Count) {
             return;
         }
-        int l_predator_animals = UnityEngine.Random.Range(0, predator_animals.Length);
-        Create_Animals(predator_animals[l_predator_animals], positions[UnityEngine.Random.Range(1, positions.Length)].position);
+        int predator_number = UnityEngine.Random.Range(0, predator_animals.Length);
+        Create_Animals(predator_animals[predator_number], positions[UnityEngine.Random.Range(1, positions.Length)].position);
     }
 
     void Respawn_Fantasy_Animals() {
@@ -204,8 +204,7 @@ public class Respawn_Animals : MonoBehaviour {
     }
 
     int Get_Count_Animals(string tag_name) {
-        GameObject[] attackAnimalCount = GameObject.FindGameObjectsWithTag(tag_name);
-        return attackAnimalCount.Length;
+        return GameObject.FindGameObjectsWithTag(tag_name).Length;
     }
 
     void Create_Animals(string animal_name, Vector3 position) {

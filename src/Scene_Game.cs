@@ -166,7 +166,6 @@ public class Scene_Game : MonoBehaviour {
 
     void Set_GameUI(bool flag) {
         Debug.Log("+++++++++++++Set_GameUI: "+flag);
-        UIJoystick joystick = gameUI.GetComponentInChildren<UIJoystick>();
     }
 
     /// <summary>
