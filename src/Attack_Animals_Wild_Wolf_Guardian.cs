@@ -222,9 +222,9 @@ public class Attack_Animals_Wild_Wolf_Guardian : MonoBehaviour
 				float angle = Mathf.Abs(RotateTowardsPosition(target.position, 360));
 				// Forward speed follows the facing error: 0° gives full speed, 45° half, and 90°
 				// or more none, so the wolf turns in place before running.
-				float attack_direction = Mathf.Clamp01((90 - angle) / 90);
+				float speed = Mathf.Clamp01((90 - angle) / 90);
 				
-				Vector3 direction = _transform.TransformDirection(Vector3.forward * attack_direction);
+				Vector3 direction = _transform.TransformDirection(Vector3.forward * speed);
 				
 		    	rigidbody.MovePosition(_transform.position + direction * run_speed * Time.deltaTime);
 				
@@ -453,8 +453,6 @@ public class Attack_Animals_Wild_Wolf_Guardian : MonoBehaviour
 	 		 check_time = 0;
 
 			 Vector3 worldDeltaPosition = _transform.position - target.position;  
-			
-		     worldDeltaPosition = _transform.position - target.position;  
 			
 		     Debug.Log("===========distance: "+worldDeltaPosition.magnitude);
 		     Debug.Log("===========target: "+target);

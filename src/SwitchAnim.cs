@@ -14,27 +14,27 @@ public class SwitchAnim : MonoBehaviour
 		// check here.
 		if (this.name == "rightButton")
 		{
-			(((AnimationManager)GameObject.Find("CrocodileAnimations").GetComponent(typeof(AnimationManager)))).NextAnim();
+			GameObject.Find("CrocodileAnimations").GetComponent<AnimationManager>().NextAnim();
 		}
 		else
 		{
-			(((AnimationManager)GameObject.Find("CrocodileAnimations").GetComponent(typeof(AnimationManager)))).PrevAnim();
+			GameObject.Find("CrocodileAnimations").GetComponent<AnimationManager>().PrevAnim();
 		}
 		// These checks run after the step so they read the updated "animer" value; a button can
 		// only hide itself but can re-show the other.
-		if ((((Animator)GameObject.Find("CrocodileAnimations").GetComponent(typeof(Animator)))).GetInteger("animer") < 1 && this.name == "leftButton")
+		if (GameObject.Find("CrocodileAnimations").GetComponent<Animator>().GetInteger("animer") < 1 && this.name == "leftButton")
 		{
 			this.guiTexture.enabled = false;
 		}
-		if ((((Animator)GameObject.Find("CrocodileAnimations").GetComponent(typeof(Animator)))).GetInteger("animer") > 0)
+		if (GameObject.Find("CrocodileAnimations").GetComponent<Animator>().GetInteger("animer") > 0)
 		{
 			GameObject.Find("leftButton").guiTexture.enabled = true;
 		}
-		if ((((Animator)GameObject.Find("CrocodileAnimations").GetComponent(typeof(Animator)))).GetInteger("animer") == 15 && this.name == "rightButton")
+		if (GameObject.Find("CrocodileAnimations").GetComponent<Animator>().GetInteger("animer") == 15 && this.name == "rightButton")
 		{
 			this.guiTexture.enabled = false;
 		}
-		if ((((Animator)GameObject.Find("CrocodileAnimations").GetComponent(typeof(Animator)))).GetInteger("animer") < 15)
+		if (GameObject.Find("CrocodileAnimations").GetComponent<Animator>().GetInteger("animer") < 15)
 		{
 			GameObject.Find("rightButton").guiTexture.enabled = true;
 		}
