@@ -208,8 +208,7 @@ public class Popup_Info : MonoBehaviour {
 	void Set_LevelUP_Point () {
 		// "0.##" shows at most two decimals and drops trailing zeros, e.g. 1520.5 shows as
 		// "1520.5".
-		string point_text = string.Format("{0:0.##}", EncryptedPlayerPrefs.GetFloat("MURDERER_ONLINE_PLAYER_POINT"));
-		label_User_Point.text = point_text;
+		label_User_Point.text = string.Format("{0:0.##}", EncryptedPlayerPrefs.GetFloat("MURDERER_ONLINE_PLAYER_POINT"));
 		
 		label_Attack_Point.text = Level_NeedPoint(0).ToString();
 		label_Defence_Point.text = Level_NeedPoint(1).ToString();
